@@ -1,0 +1,20 @@
+namespace Zenrira.Core.Models;
+
+public class OperationResult
+{
+    public bool Success { get; set; }
+    public string Message { get; set; }
+    /// <summary>
+    /// The parameterless constructor reports success with an empty message, not failure.
+    /// </summary>
+    public OperationResult()
+    {
+        Success = true;
+        Message = string.Empty;
+    }
+    public OperationResult(bool succ, string mess)
+    {
+        Success = succ;
+        Message = mess;
+    }
+}

@@ -55,6 +55,26 @@ public partial class NavDataprovider :INavDataprovider
         return _context.t_biztet.AsNoTracking().Where(b => b.bizfej_id == bizfejid).ToList();
     }
 
+    public void SetStatus(int bizfejid, string resp)
+    {
+        var bizfej = _context.t_bizfej.FirstOrDefault(b => b.bizfej_id == bizfejid);
+        if (bizfej != null)
+        {
+            bizfej.navresponse = resp;
+            _context.SaveChanges();
+        }
+    }
+
+    public void SetTransactionId(int bizfejid, string tran)
+    {
+        var bizfej = _context.t_bizfej.FirstOrDefault(b => b.bizfej_id == bizfejid);
+        if (bizfej != null)
+        {
+            bizfej.navtranid = tran;
+            _context.SaveChanges();
+        }
+    }
+
     public List<t_bizfej> GetAllInvoiceWithMissingStatus(int cegid)
     {
         // Invoices already sent (they have a transaction id) whose status is not final yet. DONE

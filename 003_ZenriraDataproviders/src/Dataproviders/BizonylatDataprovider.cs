@@ -114,7 +114,7 @@ public class BizonylatDataprovider : BaseDataprovider, IBizonylatDataprovider
         var cfg = new MapperConfiguration(cfg => cfg.CreateProjection<t_bizfej, BizonylatListDto>());
 
         var q = _context.t_bizfej.AsNoTracking().Where(p => p.ceg_id == cegid
-                                                            && p.fizetesimod_tipus == (int)FizetesimodTipus.Utalas
+                                                            && p.fizetesimod_tipus == FizetesimodTipus.Atutalasos
                                                             && (p.biztipus == "KISZLA" || p.biztipus == "KISZ2SZLA"));
 
         if (!string.IsNullOrWhiteSpace(param.searchtext))
@@ -155,6 +155,54 @@ public class BizonylatDataprovider : BaseDataprovider, IBizonylatDataprovider
         }
 
         return q.ProjectTo<BizonylatListDto>(cfg).OrderBy(p => p.fizhat).ToList();
+    }
+
+    /// <summary>
+    /// Links the original to its reversal, so a second storno of the original is refused.
+    /// </summary>
+    public void SetStornoData(int cegid, int prevbizfejid, int bizfejid, string bizszam)
+    {
+        var fej = _context.t_bizfej.FirstOrDefault(p => p.ceg_id == cegid && p.bizfej_id == prevbizfejid);
+        if (fej is null)
+        {
+            return;
+        }
+        fej.stnextbizfej_id = bizfejid;
+        fej.stnextbizszam = bizszam;
+        _context.SaveChanges();
+    }
+
+    /// <summary>
+    /// Records the settled amount; kiegydatum is the settlement date, null while only part is paid.
+    /// </summary>
+    public void Kiegyenlit(int cegid, int bizfejid, decimal ertek, DateTime? kiegydatum)
+    {
+        var fej = _context.t_bizfej.FirstOrDefault(p => p.ceg_id == cegid && p.bizfej_id == bizfejid);
+        if (fej is null)
+        {
+            return;
+        }
+        fej.kiegyenlitve = ertek;
+        fej.kiegyen = kiegydatum;
+        _context.SaveChanges();
+    }
+
+    /// <summary>
+    /// Each line's price becomes its item's purchase price (beszar), the margin base of price
+    /// maintenance.
+    /// </summary>
+    public void SetBeszerzesiArFromBizonylat(int cegid, int bizfejid)
+    {
+        var tetelek = _context.t_biztet.AsNoTracking().Where(p => p.bizfej_id == bizfejid).ToList();
+        foreach (var tetel in tetelek)
+        {
+            var cikk = _context.t_cikk.FirstOrDefault(c => c.ceg_id == cegid && c.cikk_id == tetel.cikk_id);
+            if (cikk != null)
+            {
+                cikk.beszar = tetel.eladar;
+            }
+        }
+        _context.SaveChanges();
     }
 
     public List<BiztetForArazasDto> GetLast10BeszerzesForArazas(int cegid, int cikkid)

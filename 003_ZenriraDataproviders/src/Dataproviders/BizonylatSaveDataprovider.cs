@@ -254,5 +254,22 @@ namespace Zenrira.Dataproviders.Dataproviders
                 keszlet.mennyiseg += (mennyiseg * keszlethatas);
             }
         }
+
+        /// <summary>
+        /// Marks each source delivery note as linked to the saved document, which keeps it out of
+        /// ListKapcsolhatoSzallito and locks it against editing. A null list links nothing.
+        /// </summary>
+        private void handleKapcsolodoBizonylatok(SyrorelContext _context, t_bizfej bizfej, List<int> forrasBizonylatok)
+        {
+            if (forrasBizonylatok is null)
+            {
+                return;
+            }
+            foreach (var forras in _context.t_bizfej.Where(p => p.ceg_id == bizfej.ceg_id && forrasBizonylatok.Contains(p.bizfej_id)).ToList())
+            {
+                forras.kapcsbizfej_id = bizfej.bizfej_id;
+                forras.kapcsbizszam = bizfej.bizszam;
+            }
+        }
     }
 }

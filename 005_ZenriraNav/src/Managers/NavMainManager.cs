@@ -95,7 +95,7 @@ namespace Zenrira.Nav.Managers
             }
 
             tokenDoc.Save(Utils.xmlpath + HttpUtil.GetTimeStamp("yyyy_MM_dd_HH_mm_ss_ffff") + "_request.xml");
-            string httpResult = HttpUtil.makethehttpcall(tokenDoc, NAV_APIType.TOKEN);
+            string httpResult = HttpUtil.makethehttpcall(tokenDoc, NAV_APIType.TokenExchange);
 
             GeneralErrorResponse genErrResp = ResultProcessor.CheckError(httpResult);
             // The token is kept in the field, where the next SendXmlInvoice reads it.
@@ -145,7 +145,7 @@ namespace Zenrira.Nav.Managers
             }
 
             req.Save(Utils.xmlpath + HttpUtil.GetTimeStamp("yyyy_MM_dd_HH_mm_ss_ffff") + "_request.xml");
-            string httpResult = HttpUtil.makethehttpcall(req, NAV_APIType.MANAGE);
+            string httpResult = HttpUtil.makethehttpcall(req, NAV_APIType.ManageInvoice);
 
             SendInvoiceResult sendresp = new SendInvoiceResult();
             sendresp.ErrorResponse = ResultProcessor.CheckError(httpResult);
@@ -185,7 +185,7 @@ namespace Zenrira.Nav.Managers
             }
 
             req.Save(Utils.xmlpath + HttpUtil.GetTimeStamp("yyyy_MM_dd_HH_mm_ss_ffff") + "_request.xml");
-            string httpResult = HttpUtil.makethehttpcall(req, NAV_APIType.TRANQUERY);
+            string httpResult = HttpUtil.makethehttpcall(req, NAV_APIType.QueryInvoiceStatus);
 
             GeneralErrorResponse genErrResp = ResultProcessor.CheckError(httpResult);
             InvoiceStatus result = ResultProcessor.getResultInvoiceStatus(httpResult);
@@ -225,7 +225,7 @@ namespace Zenrira.Nav.Managers
             }
 
             req.Save(Utils.xmlpath + HttpUtil.GetTimeStamp("yyyy_MM_dd_HH_mm_ss_ffff") + "_request.xml");
-            string httpResult = HttpUtil.makethehttpcall(req, NAV_APIType.INVERQUERY);
+            string httpResult = HttpUtil.makethehttpcall(req, NAV_APIType.QueryInvoiceData);
 
 
             string result = ResultProcessor.getTransactionIdFromInvoiceDataResponse(httpResult);
@@ -257,7 +257,7 @@ namespace Zenrira.Nav.Managers
             }
 
             req.Save(Utils.xmlpath + HttpUtil.GetTimeStamp("yyyy_MM_dd_HH_mm_ss_ffff") + "_request.xml");
-            string httpResult = HttpUtil.makethehttpcall(req, NAV_APIType.QTAXPAYER);
+            string httpResult = HttpUtil.makethehttpcall(req, NAV_APIType.QueryTaxPayer);
 
             QueryTaxpayerResponse result = ResultProcessor.getResultTaxpayer(httpResult);
             return result;

@@ -7,7 +7,5 @@ using Microsoft.EntityFrameworkCore.Infrastructure;
 namespace Zenrira.Data.Migrations;
 
 /// <inheritdoc />
-[DbContext(typeof(Model.SyrorelContext))]
-[Migration("20240102100500_Init")]
-public class Init : Migration {
+public partial class Init : Migration {
 }

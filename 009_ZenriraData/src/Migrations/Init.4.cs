@@ -7,12 +7,9 @@ using Zenrira.Data.Model;
 
 namespace Zenrira.Data.Migrations;
 
-[DbContext(typeof(SyrorelContext))]
-[Migration("20240102100500_Init")]
 public partial class Init : Migration
 {
-    /// <inheritdoc />
-    protected override void Up(MigrationBuilder dbb)
+    private static void UpBiztipus(MigrationBuilder dbb)
     {
         #region t_biztipus
 

@@ -7,12 +7,9 @@ using Zenrira.Data.Model;
 namespace Zenrira.Data.Migrations
 {
     /// <inheritdoc />
-    [DbContext(typeof(SyrorelContext))]
-    [Migration("20240102100500_Init")]
     public partial class Init : Migration
     {
-        /// <inheritdoc />
-        protected override void Up(MigrationBuilder migrationBuilder)
+        private static void UpKeszlet(MigrationBuilder migrationBuilder)
         {
             // t_ceg, t_cikk and t_raktar must already exist, as both tables reference them.
             // keszlet as decimal(18,6) keeps 12 integer digits and 6 decimals, e.g.

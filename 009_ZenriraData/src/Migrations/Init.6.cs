@@ -11,12 +11,9 @@ using Zenrira.Data.Model;
 namespace Zenrira.Data.Migrations
 {
     /// <inheritdoc />
-    [DbContext(typeof(SyrorelContext))]
-    [Migration("20240102100500_Init")]
     public partial class Init : Migration
     {
-        /// <inheritdoc />
-        protected override void Up(MigrationBuilder migrationBuilder)
+        private static void UpLeltartetegyedi(MigrationBuilder migrationBuilder)
         {
             migrationBuilder.CreateTable(
                 name: "t_leltartetegyedi",
@@ -57,15 +54,6 @@ namespace Zenrira.Data.Migrations
                 name: "IX_t_leltartetegyedi_cikk_id",
                 table: "t_leltartetegyedi",
                 column: "cikk_id");
-        }
-
-        /// <inheritdoc />
-        protected override void Down(MigrationBuilder migrationBuilder)
-        {
-            // Dropping the table also removes its keys and index, and every recorded entry is
-            // lost.
-            migrationBuilder.DropTable(
-                name: "t_leltartetegyedi");
         }
     }
 }

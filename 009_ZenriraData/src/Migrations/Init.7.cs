@@ -8,8 +8,7 @@ namespace Zenrira.Data.Migrations
     /// <inheritdoc />
     public partial class Init : Migration
     {
-        /// <inheritdoc />
-        protected override void Up(MigrationBuilder migrationBuilder)
+        private static void UpBizfej(MigrationBuilder migrationBuilder)
         {
             // The foreign keys below reference t_biztipus, t_ceg and t_partner, so those tables
             // must already exist when this runs. The amount columns are int, so they hold whole
@@ -93,15 +92,6 @@ namespace Zenrira.Data.Migrations
                         principalColumn: "partner_id",
                         onDelete: ReferentialAction.Restrict);
                 });
-        }
-
-        /// <inheritdoc />
-        protected override void Down(MigrationBuilder migrationBuilder)
-        {
-            // Dropping the table also deletes all stored document headers and the table's own
-            // foreign keys; the referenced tables are left intact.
-            migrationBuilder.DropTable(
-                name: "t_bizfej");
         }
     }
 }

@@ -7,6 +7,17 @@ namespace Zenrira.Data.Migrations
     public partial class Init : Migration
     {
         /// <summary>
+        /// Runs the pieces' table creations in the order their foreign keys need.
+        /// </summary>
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            UpBiztipus(migrationBuilder);
+            UpKeszlet(migrationBuilder);
+            UpLeltartetegyedi(migrationBuilder);
+            UpBizfej(migrationBuilder);
+        }
+
+        /// <summary>
         /// Undoes the initial schema by dropping every table, with dependent tables first, because
         /// SQL Server refuses to drop a table that a foreign key still references.
         /// </summary>

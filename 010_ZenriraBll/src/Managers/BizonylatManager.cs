@@ -129,9 +129,9 @@ namespace Zenrira.Bll.Managers
                 {
                     bizonylat.bizfej.fizetesimod_nev = fizetesimod.fizetesimod_nev;
                     bizonylat.bizfej.fizetesimod_tipus = fizetesimod.tipus;
-                    kpsFizetesiMod = fizetesimod.tipus == FizetesimodTipus.KPS;
-                    // Payment types other than K are recorded as settled with fizetendo.
-                    if (fizetesimod.tipus != FizetesimodTipus.K)
+                    kpsFizetesiMod = fizetesimod.tipus == FizetesimodTipus.Keszpenzes;
+                    // Payment types other than transfer (Atutalasos) are recorded as settled with fizetendo.
+                    if (fizetesimod.tipus != FizetesimodTipus.Atutalasos)
                     {
                         bizonylat.bizfej.kiegyenlitve = bizonylat.bizfej.fizetendo;
                     }

@@ -64,13 +64,13 @@ namespace Syrorel.Navexp
                 // fizmodtipusnev null.
                 switch (fizetesimod.tipus)
                 {
-                    case FizetesimodTipus.Készpénz:
+                    case FizetesimodTipus.Keszpenzes:
                         fizmodtipusnev = "KP";
                         break;
-                    case FizetesimodTipus.Átutalás:
+                    case FizetesimodTipus.Atutalasos:
                         fizmodtipusnev = "AT";
                         break;
-                    case FizetesimodTipus.Bankkártya:
+                    case FizetesimodTipus.Bankkartya:
                         fizmodtipusnev = "BK";
                         break;
                 }

@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using Microsoft.Win32;
 using Zenrira.Bll.Dto;
-using Zenrira.Data.Common;
 using Zenrira.Data.Model;
 
 namespace Zenrira.Document.Managers

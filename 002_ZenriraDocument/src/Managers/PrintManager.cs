@@ -10,7 +10,6 @@ using System.Windows.Documents;
 using Microsoft.Win32;
 using Zenrira.Bll.Dto;
 using Zenrira.Bll.Interfaces;
-using Zenrira.Data.Common;
 using Zenrira.Data.Model;
 using Zenrira.Document.Interfaces;
 using Zenrira.Document.Templates;

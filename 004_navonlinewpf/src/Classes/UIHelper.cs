@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
-using Briberen.Core.Wpf;
 using Zenrira.Data;
 using Zenrira.Nav.Core;
 using Zenrira.Nav.Core.NAVClasses;

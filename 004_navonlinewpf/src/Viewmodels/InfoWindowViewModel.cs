@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Briberen.Core.Wpf.Wpf;
+using Laky.Core.Wpf.Wpf;
 using Zenrira.Data.Model;
 using Zenrira.Nav.Core.Http;
 

@@ -6,12 +6,11 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Input;
 using Zenrira.Bll.Interfaces;
-using Zenrira.Data.Constants;
 using Zenrira.Data.Model;
 using Zenrira.Nav.Core.NAVClasses;
 using Zenrira.Nav.Syrorel;
 using Zenrira.Nav.Syrorel.Managers;
-using Briberen.Core.Wpf.Wpf;
+using Laky.Core.Wpf.Wpf;
 using navonline.wpf.Classes;
 
 namespace navonline.wpf.Viewmodels

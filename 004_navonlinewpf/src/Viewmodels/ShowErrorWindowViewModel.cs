@@ -1,4 +1,4 @@
-using Briberen.Core.Wpf.Wpf;
+using Laky.Core.Wpf.Wpf;
 using Zenrira.Nav.Core.NAVClasses;
 using System.Linq;
 

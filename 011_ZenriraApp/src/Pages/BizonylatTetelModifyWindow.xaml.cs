@@ -1,6 +1,5 @@
-using Briberen.Core.Wpf.Wpf;
+using Laky.Core.Wpf.Wpf;
 using Microsoft.Extensions.DependencyInjection;
-using Zenrira.App.Dataproviders;
 using Zenrira.App.ViewModels;
 using Zenrira.Dataproviders.Interfaces;
 using System.Windows;

@@ -45,7 +45,7 @@ namespace Zenrira.App.Pages
         /// SelectedID takes the cikk_id of the view model's current item. It stays 0 if the window
         /// closes without a selection.
         /// </summary>
-        private void _viewModel_ItemSelected(object? sender, Briberen.Core.Wpf.Wpf.ItemSelectedEventArgs e)
+        private void _viewModel_ItemSelected(object? sender, Laky.Core.Wpf.Wpf.ItemSelectedEventArgs e)
         {
             SelectedID = _viewModel.SelectedItem.cikk_id;
             this.Close();

@@ -1,4 +1,4 @@
-using Briberen.Core.Wpf.Wpf;
+using Laky.Core.Wpf.Wpf;
 using Microsoft.Extensions.DependencyInjection;
 using Zenrira.App.ViewModels;
 using Zenrira.Dataproviders.Interfaces;

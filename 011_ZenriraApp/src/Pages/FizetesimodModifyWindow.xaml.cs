@@ -1,10 +1,8 @@
-using Briberen.Core.Wpf.Wpf;
+using Laky.Core.Wpf.Wpf;
 using Microsoft.Extensions.DependencyInjection;
-using Zenrira.App.Dataproviders;
 using Zenrira.App.ViewModels;
 using Zenrira.Dataproviders;
 using Zenrira.Dataproviders.Interfaces;
-using Zenrira.Entities;
 using System.Windows;
 using System.Windows.Controls;
 

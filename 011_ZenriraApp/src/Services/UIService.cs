@@ -1,4 +1,3 @@
-using Briberen.Core.Wpf.Services;
 using Microsoft.Extensions.DependencyInjection;
 using Zenrira.App.Pages;
 using Zenrira.App.ViewModels;

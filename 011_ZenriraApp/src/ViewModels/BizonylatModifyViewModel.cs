@@ -329,7 +329,7 @@ namespace Zenrira.App.ViewModels
         private void showKeszpenzVissza()
         {
             var fizmod = fizetesimodok.FirstOrDefault(f => f.fizetesimod_id == Bizonylat.bizfej.fizetesimod_id);
-            if (fizmod != null && fizmod.tipus == FizetesimodTipus.Keszpenz &&
+            if (fizmod != null && fizmod.tipus == FizetesimodTipus.Keszpenzes &&
                 (Bizonylat.bizfej.biztipus == "KISZLA" || Bizonylat.bizfej.biztipus == "KISZ2SZLA"))
             {
                 // The cast truncates toward zero, so a fizetendo of 1234.60 is shown as 1234.

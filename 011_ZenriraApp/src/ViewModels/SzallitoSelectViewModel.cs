@@ -1,6 +1,5 @@
-using Briberen.Core.Wpf.Wpf;
+using Laky.Core.Wpf.Wpf;
 using AutoMapper;
-using Briberen.Core;
 using Zenrira.Dataproviders.Dtos;
 using Zenrira.Dataproviders.Interfaces;
 using System.Windows.Input;

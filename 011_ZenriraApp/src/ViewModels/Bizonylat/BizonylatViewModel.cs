@@ -1,4 +1,3 @@
-using Briberen.Core.Wpf.Services;
 using Microsoft.Extensions.DependencyInjection;
 using Zenrira.App.Services;
 using Zenrira.App.Pages;

@@ -1,6 +1,5 @@
-using Briberen.Core.Wpf.Wpf;
+using Laky.Core.Wpf.Wpf;
 using Zenrira.App.ViewModels.Bizonylat;
-using Zenrira.Data.Entities;
 using Zenrira.Dataproviders.Dtos;
 using Zenrira.Dataproviders.Interfaces;
 

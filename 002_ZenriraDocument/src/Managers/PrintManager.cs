@@ -69,6 +69,26 @@ namespace Zenrira.Document.Managers
                 //detach the content from the template so it can be placed on the page
                 template.container.Children.Remove(template.container.Children[0]);
                 template.content.DataContext = bizonylatDtoCopy;
+                for (int r = 0; r < bizonylatDtoCopy.biztet.Count; r++)
+                    AddBiztetTableRow(template.panel_biztet, r, bizonylatDtoCopy.biztet[r]);
+                if (bizonylatDtoCopy.IsLastPage)
+                {
+                    // VAT summary: rate, net, VAT, gross, formatted as the line rows are.
+                    for (int r = 0; r < bizonylatDtoCopy.afareszletes.Count; r++)
+                    {
+                        var afa = bizonylatDtoCopy.afareszletes[r];
+                        AddAfareszletezoTableRow(template.panel_afareszletezo,
+                            afa.AfaKulcs.ToString("#0.") + "%", afa.NettoErtek.ToString("#0.00"),
+                            afa.AfaErtek.ToString("#0.00"), afa.BruttoErtek.ToString("#0.00"),
+                            r, new Thickness(0));
+                    }
+                }
+                else
+                {
+                    // "Fizetendő" and the payable amount bound beside it belong to the last page
+                    // only.
+                    template.panel_osszesen.Visibility = Visibility.Collapsed;
+                }
                 stackPanel.Children.Add(template.content);
 
                 page.Children.Add(stackPanel);

@@ -147,8 +147,9 @@ namespace Zenrira.App
             });
             SzallitoLevelekListCommand = new RelayCommand((o) =>
             {
-                // No reload follows this call.
-                windowService.SzallitolevelKereses();
+                // Invoices the delivery notes picked, then reloads like the new-document commands.
+                _uIService.SzallitoSzamlazas();
+                RefreshBizonylatLista(null);
             });
         }
         public void EditSelectedBizonylat()

@@ -13,4 +13,16 @@ public class DataModelTests
         Assert.Equal(new[] { "20240102100500_Init", "20261108135049_partnermegjegyzes" }, context.Database.GetMigrations());
         Assert.Equal(20, context.Model.GetEntityTypes().Count());
     }
+
+    [Fact]
+    public void Embedded_schema_script_is_what_EF_generates_for_SQL_Server()
+    {
+        static string Normalize(string sql) => string.Join("\n", sql.Replace("\r\n", "\n").Split('\n').Select(l => l.TrimEnd())).Trim();
+        using var context = new SyrorelContext();
+
+        var generated = Normalize(context.Database.GenerateCreateScript());
+
+        Assert.Contains("CREATE TABLE [t_bizfej]", generated);
+        Assert.Equal(generated, Normalize(TestServices.Script("001_schema.sql")));
+    }
 }

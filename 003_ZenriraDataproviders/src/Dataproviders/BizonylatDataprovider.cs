@@ -58,6 +58,12 @@ public class BizonylatDataprovider : BaseDataprovider, IBizonylatDataprovider
             q = q.Where(b => b.kelt < param.datum2.Value.AddDays(1));
         }
 
+        // RegebbiBizonylatokViewModel passes 0 when no partner is chosen.
+        if (param.partnerid > 0)
+        {
+            q = q.Where(b => b.partner_id == param.partnerid);
+        }
+
         if (!string.IsNullOrEmpty(param.biztipus))
         {
             q = q.Where(b => b.biztipus == param.biztipus);

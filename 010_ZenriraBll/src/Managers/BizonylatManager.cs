@@ -121,7 +121,7 @@ namespace Zenrira.Bll.Managers
         public CreateResult Save(int cegid, BizonylatDto bizonylat)
         {
 
-            bool kpsFizetesiMod = false;
+            bool kpsFizetesiMod = false, kiegyenlitett = false;
             if (bizonylat.bizfej.fizetesimod_id.HasValue)
             {
                 t_fizetesimod fizetesimod = _fizmodDataprovider.GetById(cegid, bizonylat.bizfej.fizetesimod_id.Value);
@@ -130,16 +130,16 @@ namespace Zenrira.Bll.Managers
                     bizonylat.bizfej.fizetesimod_nev = fizetesimod.fizetesimod_nev;
                     bizonylat.bizfej.fizetesimod_tipus = fizetesimod.tipus;
                     kpsFizetesiMod = fizetesimod.tipus == FizetesimodTipus.Keszpenzes;
-                    // Payment types other than transfer (Atutalasos) are recorded as settled with fizetendo.
-                    if (fizetesimod.tipus != FizetesimodTipus.Atutalasos)
-                    {
-                        bizonylat.bizfej.kiegyenlitve = bizonylat.bizfej.fizetendo;
-                    }
+                    // Payment types other than transfer (Atutalasos) are recorded as settled with
+                    // fizetendo, once calcTotals below has computed it.
+                    kiegyenlitett = fizetesimod.tipus != FizetesimodTipus.Atutalasos;
                 }
             }
             // The company id always comes from the caller, never from the dto.
             bizonylat.bizfej.ceg_id = cegid;
             calcTotals(bizonylat, kpsFizetesiMod);
+            if (kiegyenlitett)
+                bizonylat.bizfej.kiegyenlitve = bizonylat.bizfej.fizetendo;
 
             // Nothing is saved when validation fails; the errors go back to the caller.
             CreateResult result = Verify(bizonylat, kpsFizetesiMod);
@@ -252,6 +252,10 @@ namespace Zenrira.Bll.Managers
             biz.bizfej.bizfej_id = 0;
             biz.bizfej.megjegyzes = "A " + biz.bizfej.bizszam + " számú bizonylat sztornója";
             biz.bizfej.bizszam = null;
+            // The reversal is dated by the caller and has not been sent to NAV yet.
+            biz.bizfej.kelt = param.datum;
+            biz.bizfej.navtranid = null;
+            biz.bizfej.navresponse = null;
             // Negated quantities make calcTotals in Save produce negative amounts, e.g. 3 x 100
             // becomes -3 x 100 = -300 net.
             biz.biztet.ForEach(bt => { bt.mennyiseg = bt.mennyiseg * -1; bt.biztet_id = 0; });
@@ -259,6 +263,8 @@ namespace Zenrira.Bll.Managers
 
             // save
             CreateResult result = this.Save(cegid, biz);
+            if (!result.Success)
+                return new OperationResult(false, string.Join(Environment.NewLine, result.Errors));
             // Uses the reversal's id and number as they stand after Save.
             _bizonylatDataprovider.SetStornoData(cegid, param.bizonylatid, biz.bizfej.bizfej_id, biz.bizfej.bizszam);
 

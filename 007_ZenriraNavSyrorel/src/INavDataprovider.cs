@@ -12,6 +12,7 @@ public interface INavDataprovider
     t_bizfej GetBizfej(int bizfejid);
     void SetStatus(int bizfejid, string resp);
     void SetTransactionId(int bizfejid, string tran);
+    void SetAdoszam(int bizfejid, string adoszam);
     List<t_biztet> GetBizTet(int bizfejid);
     List<t_bizfej> GetAllInvoiceWithMissingStatus(int cegid);
 }

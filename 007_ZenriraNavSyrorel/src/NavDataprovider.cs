@@ -75,6 +75,16 @@ public partial class NavDataprovider :INavDataprovider
         }
     }
 
+    public void SetAdoszam(int bizfejid, string adoszam)
+    {
+        var bizfej = _context.t_bizfej.FirstOrDefault(b => b.bizfej_id == bizfejid);
+        if (bizfej != null)
+        {
+            bizfej.adoszam = adoszam;
+            _context.SaveChanges();
+        }
+    }
+
     public List<t_bizfej> GetAllInvoiceWithMissingStatus(int cegid)
     {
         // Invoices already sent (they have a transaction id) whose status is not final yet. DONE

@@ -3,8 +3,8 @@ using System.Net.Sockets;
 using NavOnline;
 using Zenrira.Bll.Dto;
 using Zenrira.Bll.Interfaces;
-using Zenrira.Bll.Managers;
 using Zenrira.Nav.Core.Http;
+using Zenrira.Nav.Syrorel;
 using Zenrira.Nav.Syrorel.Managers;
 using static Zenrira.Tests.TestServices;
 
@@ -127,6 +127,22 @@ public sealed class NavOnlineTests : IDisposable
 
         int sent = _s.Save(_s.Bizonylat("KISZLA", magan, Keszpenz, (_cikk, 1, 100, 27)));
         Assert.Equal("DONE", Nav.QueryInvoiceState(_s.Fej(sent).navtranid, sent).invoiceStatus);
+    }
+
+    [Fact]
+    public void Changed_tax_number_is_stored_and_the_invoice_then_goes_out()
+    {
+        int hazai = _s.Partner("Gamma Kft.", adoszam: "1234567");
+        Assert.Throws<ApplicationException>(() => _s.Get<IBizonylatManager>().Save(Ceg, _s.Bizonylat("KISZLA", hazai, Keszpenz, (_cikk, 1, 100, 27))));
+        int id = _s.Db(c => c.t_bizfej.Single(b => b.partner_id == hazai).bizfej_id);
+
+        // The NAV panel's "Adószám csere" button.
+        var navData = _s.Get<INavDataprovider>();
+        navData.SetAdoszam(id, "12312312-2-42");
+
+        Assert.Equal("12312312-2-42", navData.GetBizfej(id).adoszam);
+        Assert.False(Nav.SendInvoice(id).ErrorResponse.IsAnyError);
+        Assert.Equal("CREATE", _nav.OperationOf(_s.Fej(id).navtranid));
     }
 
     [Fact]

@@ -91,10 +91,20 @@ namespace navonline.wpf.Viewmodels
 
         private void ChangeVatNumberExecute(object o)
         {
+            if (SelectedItem == null)
+                return;
+            var adoszam = UIHelper.GetVatNumber(SelectedItem.adoszam);
+            if (adoszam != "*")
+            {
+                _navDataprovider.SetAdoszam(SelectedItem.bizfej_id, adoszam);
+                ReloadData();
+            }
         }
 
         private void ShowAllExecute(object o)
         {
+            ShowOkItems = !ShowOkItems;
+            OnPropertyChanged(() => ShowOkItems);
         }
 
         /// <summary>

@@ -5,5 +5,7 @@ namespace Syrorel.Navexp.Dataprovider
     /// </summary>
     public interface IExportDataprovider
     {
+        List<bizonylat_fej> GetSzamlak(screen_filter filter);
+        List<bizonylat_tetel> GetTetelek(List<int> bizfejIds);
     }
 }

@@ -69,7 +69,7 @@ public class NavOnlineServer : IDisposable
         }
     }
 
-    public (int Status, XDocument Answer) Handle(string path, string body)
+    private (int Status, XDocument Answer) Handle(string path, string body)
     {
         XDocument request;
         try

@@ -18,9 +18,9 @@ public partial class NavDataprovider :INavDataprovider
 
     public List<t_bizfej> GetList(int cegid, bool showOkItems)
     {
-        // Only KISZLA and KISZ2SZLA documents that are flagged for reporting.
+        // Only final KISZLA and KISZ2SZLA documents that are flagged for reporting.
         IQueryable<t_bizfej> list = _context.t_bizfej.AsNoTracking()
-            .Where(p => p.ceg_id==cegid && p.tonav && 
+            .Where(p => p.ceg_id==cegid && p.tonav && !p.draft &&
                         (p.biztipus=="KISZLA" || p.biztipus=="KISZ2SZLA" ));
 
 

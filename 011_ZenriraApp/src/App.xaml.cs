@@ -6,6 +6,7 @@ using Zenrira.Bll;
 using Zenrira.Data;
 using Zenrira.Dataproviders;
 using Zenrira.Document;
+using Zenrira.Nav.Core.Http;
 using Zenrira.Nav.Syrorel;
 using System.Globalization;
 using System.IO;
@@ -35,6 +36,9 @@ namespace Zenrira.App
                 .SetBasePath(Directory.GetCurrentDirectory())
                 .AddJsonFile("appsettings.json", optional: false, reloadOnChange: true);
             Configuration = builder.Build();
+            // An empty NavApi keeps the NAV address HttpUtil chooses itself.
+            if (!string.IsNullOrEmpty(Configuration["NavApi"]))
+                HttpUtil.api = Configuration["NavApi"];
 
             var services = new ServiceCollection();
             ConfigureServices(services);

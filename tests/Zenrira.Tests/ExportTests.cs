@@ -54,7 +54,7 @@ public sealed class ExportTests : IDisposable
         return (evm, XDocument.Parse(XMLGenerator.GenerateXML(evm)));
     }
 
-    static screen_filter March => new() { ceg_id = Ceg, DateFilterActiv = true, StartDate = new(2025, 3, 1), EndDate = new(2025, 3, 31), Ev = 2025 };
+    static screen_filter March => new() { ceg_id = Ceg, DateFilterActiv = true, StartDate = new(2025, 3, 1), EndDate = new(2025, 3, 31) };
 
     static decimal D(XElement e, string name) => decimal.Parse(e.Element(N + name)!.Value, CultureInfo.InvariantCulture);
     static string[] Szamok(XDocument x) => x.Descendants(N + "szlasorszam").Select(e => e.Value).ToArray();
@@ -168,5 +168,10 @@ public sealed class ExportTests : IDisposable
         Assert.Equal(new[] { "SZ-8", "SZ-9", "SZ-10", "SZ-11" }, Szamok(Export(Range("SZ-1", "SZ-99")).xml));
         Assert.Equal(new[] { "SZ-11" }, Szamok(Export(Range("SZ-11", "SZ-11")).xml));
         Assert.Empty(Szamok(Export(Range("SZ-12", "SZ-20")).xml));
+        // A blank end is open-ended, as a blank start is.
+        var open = Export(Range("SZ-10", " ")).xml;
+        Assert.Equal(new[] { "SZ-10", "SZ-11" }, Szamok(open));
+        Assert.Equal("SZ-11", open.Root!.Element(N + "zaro_szla_szam")!.Value);
+        Assert.Equal(new[] { "SZ-8", "SZ-9" }, Szamok(Export(Range("", "SZ-9")).xml));
     }
 }

@@ -42,14 +42,14 @@ public sealed class MasterDataTests : IDisposable
     public void Item_is_saved_listed_with_stock_priced_by_code_and_deleted_softly_when_used()
     {
         var cikkek = _s.Get<ICikkDataprovider>();
-        int used = cikkek.Save(Ceg, new CikkDto { cikk_nev = "Csavar M6", megyseg = "db", afakulcs = 27, aktiv = true, kiskerar = 10, nagykerar = 8, ar1 = 9, ar3 = 7 });
+        int used = cikkek.Save(Ceg, new CikkDto { cikk_nev = "Csavar M6", cikkszam = "CS-M6", megyseg = "db", afakulcs = 27, aktiv = true, kiskerar = 10, nagykerar = 8, ar1 = 9, ar3 = 7 });
         int unused = _s.Cikk("Csavar M8");
         int inactive = cikkek.Save(Ceg, new CikkDto { cikk_nev = "Csavar régi", megyseg = "db", afakulcs = 27, aktiv = false });
         _s.Save(_s.Bizonylat("RAKBE", _s.Partner("Szállító Kft."), null, (used, 5, 6, 27), (used, 2, 6, 27)));
         List<CikkListDto> Lista(bool inaktiv = false) => _s.Get<ICikkDataprovider>().GetList(Ceg, new CikkSearchParam { searchtext = "Csavar", showinactive = inaktiv });
 
         var lista = Lista();
-        Assert.Equal(new[] { ("Csavar M6", 7m), ("Csavar M8", 0m) }, lista.Select(c => (c.cikk_nev, c.mennyiseg ?? 0)));
+        Assert.Equal(new[] { ("Csavar M6", "CS-M6", 7m), ("Csavar M8", "CSAVAR M8", 0m) }, lista.Select(c => (c.cikk_nev, c.cikkszam, c.mennyiseg ?? 0)));
         Assert.Equal(3, Lista(true).Count);
 
         // Prices by the partner's price code, as BizonylatModifyViewModel adds an item.

@@ -67,6 +67,25 @@ public sealed class NavOnlineTests : IDisposable
     }
 
     [Fact]
+    public void Draft_invoice_is_neither_sent_nor_listed_until_it_is_saved_as_final()
+    {
+        var draft = _s.Bizonylat("KISZLA", _partner, Keszpenz, (_cikk, 1, 100, 27));
+        draft.bizfej.draft = true;
+        int id = _s.Save(draft);
+        var navData = _s.Get<INavDataprovider>();
+        Assert.Equal((null, null), (_s.Fej(id).bizszam, _s.Fej(id).navtranid));
+        Assert.DoesNotContain(navData.GetList(Ceg, true), b => b.bizfej_id == id);
+
+        var biz = _s.Get<IBizonylatManager>().Get(Ceg, id);
+        biz.bizfej.draft = false;
+        _s.Save(biz);
+        var fej = _s.Fej(id);
+        Assert.Equal("SZ-1", fej.bizszam);
+        Assert.Equal("CREATE", _nav.OperationOf(fej.navtranid));
+        Assert.Contains(navData.GetList(Ceg, true), b => b.bizfej_id == id);
+    }
+
+    [Fact]
     public void All_pending_query_stores_every_status_and_stops_at_an_unknown_transaction()
     {
         int first = SaveKiszla(), second = SaveKiszla();

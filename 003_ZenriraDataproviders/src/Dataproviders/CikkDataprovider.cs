@@ -81,6 +81,7 @@ public class CikkDataprovider : ICikkDataprovider
             {
                 cikk_id = result.cikk.cikk_id,
                 cikk_nev = result.cikk.cikk_nev,
+                cikkszam = result.cikk.cikkszam,
                 megyseg = result.cikk.megyseg,
                 afakulcs = result.cikk.afakulcs,
                 mennyiseg = result.mennyiseg,

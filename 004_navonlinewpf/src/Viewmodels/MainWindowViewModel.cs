@@ -93,7 +93,7 @@ namespace navonline.wpf.Viewmodels
         {
             if (SelectedItem == null)
                 return;
-            var adoszam = UIHelper.GetVatNumber(SelectedItem.adoszam);
+            var adoszam = UIHelper.GetVatNumber(SelectedItem.adoszam ?? "");
             if (adoszam != "*")
             {
                 _navDataprovider.SetAdoszam(SelectedItem.bizfej_id, adoszam);

@@ -147,8 +147,9 @@ namespace Zenrira.Bll.Managers
                 return result;
 
             OperationResult r = _bizonylatSaveDataprovider.Save(bizonylat.bizfej.ceg_id, bizonylat.bizfej, bizonylat.biztet, bizonylat.biztetegyedi, bizonylat.forrasbizonylatok);
-            // The send uses bizfej_id as it stands after the save.
-            if (r.Success && bizonylat.bizfej.tonav)
+            // The send uses bizfej_id as it stands after the save. A draft has no number and is
+            // sent once it is saved as final.
+            if (r.Success && bizonylat.bizfej.tonav && !bizonylat.bizfej.draft)
             {
                 _navSyrorelManager.SendInvoice(bizonylat.bizfej.bizfej_id);
             }

@@ -33,7 +33,6 @@ namespace syrorel_nav_export.ViewModels
             {
                 ceg_id = 1,
                 DateFilterActiv = true,
-                Ev = ev,
                 StartDate = new DateTime(ev, 1, 1),
                 EndDate = new DateTime(ev, 12, 31),
                 PartnerCheck = true

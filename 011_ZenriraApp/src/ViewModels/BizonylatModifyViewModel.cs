@@ -6,6 +6,7 @@ using System.Windows.Input;
 using Laky.Core.Wpf.Wpf;
 using Zenrira.Bll.Dto;
 using Zenrira.Bll.Interfaces;
+using Zenrira.Bll.Models;
 using Zenrira.Data.Model;
 using Zenrira.App.Pages;
 using Zenrira.App.ViewModels.Bizonylat;
@@ -191,12 +192,13 @@ namespace Zenrira.App.ViewModels
                         mennyiseg = tetel.mennyiseg,
                         kedvezmeny = tetel.kedvezmeny
                     });
-                    // Serial numbers are asked for only on items marked egyedi, and are appended
-                    // to the document's serial list.
+                    // Serial numbers are asked for only on items marked egyedi; the dialog gets this
+                    // item's serial numbers and its list replaces them.
                     if (cikk.egyedi)
                     {
-                        GyariszamModifyWindow gyariszammodifywin = new GyariszamModifyWindow(new GyariszamokModifyViewModel( Bizonylat.biztetegyedi,cikk.cikk_id));
+                        GyariszamModifyWindow gyariszammodifywin = new GyariszamModifyWindow(new GyariszamokModifyViewModel(Bizonylat.biztetegyedi.Where(be=>be.cikk_id==cikk.cikk_id).ToList(), cikk.cikk_id));
                         gyariszammodifywin.ShowDialog();
+                        Bizonylat.biztetegyedi=Bizonylat.biztetegyedi.Where(be=>be.cikk_id != cikk.cikk_id).ToList();
                         Bizonylat.biztetegyedi.AddRange(gyariszammodifywin._viewModel.items);
                     }
                     recalc();
@@ -288,7 +290,17 @@ namespace Zenrira.App.ViewModels
             Bizonylat.biztet = _mapper.Map<IEnumerable<t_biztet>>(biztetItems).ToList();
             checkNullasAfa();
    
-            var saveresult = _bizonylatManager.Save(1, Bizonylat);
+            CreateResult saveresult;
+            try
+            {
+                saveresult = _bizonylatManager.Save(1, Bizonylat);
+            }
+            catch (Exception ex)
+            {
+                // The document is stored; sending it to NAV failed (e.g. a malformed tax number).
+                MessageBox.Show(ex.Message, "Figyelem", MessageBoxButton.OK, MessageBoxImage.Error);
+                return;
+            }
             if (saveresult.Success)
             {
                 // Purchase-price transfer and price maintenance are offered only for documents

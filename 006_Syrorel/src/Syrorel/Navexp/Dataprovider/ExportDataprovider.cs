@@ -27,10 +27,11 @@ namespace Syrorel.Navexp.Dataprovider
             }
             else
             {
-                // Numbers are not zero-padded (SZ-9, SZ-10): a shorter number is a smaller one.
+                // Numbers are not zero-padded (SZ-9, SZ-10): a shorter number is a smaller one. A
+                // blank start or end leaves that side open.
                 string start = filter.StartSzlaSzam?.Trim() ?? "", end = filter.EndSzlaSzam?.Trim() ?? "";
                 q = q.Where(b => (b.bizszam.Length > start.Length || b.bizszam.Length == start.Length && string.Compare(b.bizszam, start) >= 0)
-                    && (b.bizszam.Length < end.Length || b.bizszam.Length == end.Length && string.Compare(b.bizszam, end) <= 0));
+                    && (end == "" || b.bizszam.Length < end.Length || b.bizszam.Length == end.Length && string.Compare(b.bizszam, end) <= 0));
             }
 
             var rows = q.Join(_context.t_partner.IgnoreQueryFilters(), b => b.partner_id, p => p.partner_id, (b, p) => new { b, p })

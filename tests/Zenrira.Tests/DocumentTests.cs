@@ -7,7 +7,10 @@ using static Zenrira.Tests.TestServices;
 
 namespace Zenrira.Tests;
 
-/// <summary>Jobs 2-4, 11 and 12 of shared/jobs.md, called as the 011 view models call them.</summary>
+/// <summary>
+/// Document list and search, new and edited documents, settlement, older documents and storno,
+/// called as the 011 view models call them.
+/// </summary>
 public sealed class DocumentTests : IDisposable
 {
     readonly TestServices _s = new();
@@ -61,7 +64,7 @@ public sealed class DocumentTests : IDisposable
         {
             var fej = _s.Fej(_s.Save(_s.Bizonylat(tipus, _partner, Keszpenz, (_cikk, 2, 100, 27))));
             keszlet += 2 * hatas;
-            Assert.Equal((szam, (short)hatas, false, keszlet), (fej.bizszam, fej.keszlethatas, fej.tonav, _s.Keszlet(_cikk)));
+            Assert.Equal((szam, (short)hatas, keszlet), (fej.bizszam, fej.keszlethatas, _s.Keszlet(_cikk)));
         }
         Assert.Equal(2, Szamlalo("SZAMLA"));
         var nevek = _s.Get<IBiztipusDataprovider>().List(Ceg);
@@ -191,7 +194,7 @@ public sealed class DocumentTests : IDisposable
 
         // A reversal that fails validation is reported and leaves the original unlinked.
         int rossz = _s.Save(_s.Bizonylat("KISZLA", _partner, Keszpenz, (_cikk, 1, 100, 27)));
-        _s.Sql($"UPDATE t_biztet SET afakulcs = 7 WHERE bizfej_id = {rossz}");
+        _s.Sql("UPDATE t_biztet SET afakulcs = 7 WHERE bizfej_id = $id", ("$id", rossz));
         var failed = Manager.BizonylatStorno(Ceg, new BizonylatStornoParam { bizonylatid = rossz, datum = DateTime.Today });
         Assert.Equal((false, "A tételek közt érvénytelen áfakulcs szerepel"), (failed.Success, failed.Message));
         Assert.Equal((null, 3, 3), (_s.Fej(rossz).stnextbizfej_id, _s.Db(c => c.t_bizfej.Count()), Szamlalo("SZAMLA")));

@@ -9,7 +9,7 @@ using static Zenrira.Tests.TestServices;
 
 namespace Zenrira.Tests;
 
-/// <summary>The NAV XML export of issue 10, joined as NavexportViewModel.Export joins it.</summary>
+/// <summary>The NAV XML export of invoices, joined as NavexportViewModel.Export joins it.</summary>
 public sealed class ExportTests : IDisposable
 {
     static readonly XNamespace N = "http://schemas.nav.gov.hu/2013/szamla";
@@ -27,9 +27,9 @@ public sealed class ExportTests : IDisposable
     int Partner(string nev, string irsz = null, string telepules = null, string neve = null, string jellege = null, string hazszam = null)
     {
         int id = _s.Partner(nev);
-        string V(string s) => s == null ? "NULL" : $"'{s}'";
-        _s.Sql($"UPDATE t_partner SET nav_irsz = {V(irsz)}, nav_telepules = {V(telepules)}, nav_kozterulet_neve = {V(neve)}, " +
-               $"nav_kozterulet_jellege = {V(jellege)}, nav_hazszam = {V(hazszam)} WHERE partner_id = {id}");
+        _s.Sql("UPDATE t_partner SET nav_irsz = $irsz, nav_telepules = $telepules, nav_kozterulet_neve = $neve, " +
+               "nav_kozterulet_jellege = $jellege, nav_hazszam = $hazszam WHERE partner_id = $id",
+               ("$irsz", irsz), ("$telepules", telepules), ("$neve", neve), ("$jellege", jellege), ("$hazszam", hazszam), ("$id", id));
         return id;
     }
 

@@ -7,7 +7,7 @@ using static Zenrira.Tests.TestServices;
 
 namespace Zenrira.Tests;
 
-/// <summary>Jobs 6, 7, 9 and 10 of shared/jobs.md: partners, items and prices, payment methods, settings.</summary>
+/// <summary>Partners, items and prices, payment methods, settings.</summary>
 public sealed class MasterDataTests : IDisposable
 {
     readonly TestServices _s = new();

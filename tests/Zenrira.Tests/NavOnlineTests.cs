@@ -11,8 +11,9 @@ using static Zenrira.Tests.TestServices;
 namespace Zenrira.Tests;
 
 /// <summary>
-/// Jobs 14, 15 and 17 of shared/jobs.md against the NAV online stand-in (stubs/NavOnline), started
-/// on a free loopback port with the technical user the seed's nav_* settings are set to.
+/// The NAV online panel, sending on save and the taxpayer query against the NAV online stand-in
+/// (stubs/NavOnline), started on a free loopback port with the technical user the seed's nav_*
+/// settings are set to.
 /// </summary>
 public sealed class NavOnlineTests : IDisposable
 {
@@ -94,7 +95,7 @@ public sealed class NavOnlineTests : IDisposable
         Assert.Equal(("DONE", "DONE"), (_s.Fej(first).navresponse, _s.Fej(second).navresponse));
 
         int third = SaveKiszla();
-        _s.Sql($"UPDATE t_bizfej SET navtranid = 'ISMERETLEN' WHERE bizfej_id = {third}");
+        _s.Sql("UPDATE t_bizfej SET navtranid = 'ISMERETLEN' WHERE bizfej_id = $id", ("$id", third));
         var error = Nav.QueryAllInvoiceState(Ceg);
         Assert.Equal(("ERROR", "INVALID_REQUEST"), (error.Result.funcCode, error.Result.errorCode));
         Assert.Equal("", _s.Fej(third).navresponse);
@@ -137,7 +138,7 @@ public sealed class NavOnlineTests : IDisposable
     public void Malformed_buyer_tax_number_stops_the_send_only_for_a_domestic_company()
     {
         int hazai = _s.Partner("Gamma Kft.", adoszam: "1234567"), magan = _s.Partner("Kiss Anna", adoszam: "1234567");
-        _s.Sql($"UPDATE t_partner SET vatstatus = 2 WHERE partner_id = {magan}");
+        _s.Sql("UPDATE t_partner SET vatstatus = 2 WHERE partner_id = $id", ("$id", magan));
         var manager = _s.Get<IBizonylatManager>();
 
         var ex = Assert.Throws<ApplicationException>(() => manager.Save(Ceg, _s.Bizonylat("KISZLA", hazai, Keszpenz, (_cikk, 1, 100, 27))));

@@ -76,10 +76,13 @@ public sealed class TestServices : IDisposable
         return query(scope.ServiceProvider.GetRequiredService<SyrorelContext>());
     }
 
-    public void Sql(string sql)
+    /// <summary>Runs SQL with its values given as named parameters (null is stored as NULL).</summary>
+    public void Sql(string sql, params (string name, object value)[] values)
     {
         using var command = _connection.CreateCommand();
         command.CommandText = sql;
+        foreach (var (name, value) in values)
+            command.Parameters.AddWithValue(name, value ?? DBNull.Value);
         command.ExecuteNonQuery();
     }
 

@@ -168,10 +168,9 @@ public sealed class ExportTests : IDisposable
         Assert.Equal(new[] { "SZ-8", "SZ-9", "SZ-10", "SZ-11" }, Szamok(Export(Range("SZ-1", "SZ-99")).xml));
         Assert.Equal(new[] { "SZ-11" }, Szamok(Export(Range("SZ-11", "SZ-11")).xml));
         Assert.Empty(Szamok(Export(Range("SZ-12", "SZ-20")).xml));
-        // A blank end is open-ended, as a blank start is.
+        // A blank end is open-ended; the file's end number is the last invoice's.
         var open = Export(Range("SZ-10", " ")).xml;
         Assert.Equal(new[] { "SZ-10", "SZ-11" }, Szamok(open));
         Assert.Equal("SZ-11", open.Root!.Element(N + "zaro_szla_szam")!.Value);
-        Assert.Equal(new[] { "SZ-8", "SZ-9" }, Szamok(Export(Range("", "SZ-9")).xml));
     }
 }

@@ -297,7 +297,7 @@ namespace Zenrira.App.ViewModels
             }
             catch (Exception ex)
             {
-                // The document is stored; sending it to NAV failed (e.g. a malformed tax number).
+                // Sending to NAV throws after the document is stored (e.g. a malformed tax number).
                 MessageBox.Show(ex.Message, "Figyelem", MessageBoxButton.OK, MessageBoxImage.Error);
                 return;
             }

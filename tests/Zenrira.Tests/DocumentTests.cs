@@ -258,6 +258,13 @@ public sealed class DocumentTests : IDisposable
         Assert.Empty(provider.ListUtalasos(Ceg, new BizonylatSearchParam()));
         var done = provider.ListUtalasos(Ceg, new BizonylatSearchParam { showall = true }).Single();
         Assert.Equal((1270m, true, DateTime.Today), (done.kiegyenlitve, done.iskiegyenlitve, done.kiegyen));
+
+        // With more than 100 open ones, the dates are applied before the first 100 are taken.
+        for (int i = 0; i < 100; i++)
+            _s.Save(_s.Bizonylat("KISZLA", _partner, Atutalas, (_cikk, 1, 1000, 27)));
+        _s.Sql("UPDATE t_bizfej SET kelt = @kelt", ("@kelt", DateTime.Today.AddDays(-1)));
+        int mai = _s.Save(_s.Bizonylat("KISZLA", _partner, Atutalas, (_cikk, 1, 1000, 27)));
+        Assert.Equal(new[] { mai }, provider.ListUtalasos(Ceg, new BizonylatSearchParam { datum1 = DateTime.Today }).Select(b => b.bizfej_id));
     }
 
     [Fact]

@@ -83,6 +83,14 @@ public sealed class MasterDataTests : IDisposable
 
         var stored = _s.Get<IFizmodDataprovider>().GetAll(Ceg).Single(f => f.fizetesimod_id == uj.fizetesimod_id);
         Assert.Equal(("Utánvét", FizetesimodTipus.Atutalasos, (short)15, false), (stored.fizetesimod_nev, stored.tipus, stored.napok, stored.aktiv));
+
+        // Another company's payment method is not taken over.
+        _s.Sql("INSERT INTO t_ceg (ceg_nev, aktiv, torolve) VALUES ('Másik Kft.', 1, 0)");
+        _s.Sql("INSERT INTO t_fizetesimod (ceg_id, fizetesimod_nev, tipus, napok, aktiv, torolve) VALUES (2, 'Csekk', 1, 30, 1, 0)");
+        int masik = _s.Db(c => c.t_fizetesimod.Single(f => f.ceg_id == 2).fizetesimod_id);
+        Assert.Throws<InvalidOperationException>(() => _s.Get<IFizmodDataprovider>().Save(Ceg, new t_fizetesimod { fizetesimod_id = masik, fizetesimod_nev = "Csekk", aktiv = true }));
+        var other = _s.Db(c => c.t_fizetesimod.AsNoTracking().Single(f => f.fizetesimod_id == masik));
+        Assert.Equal((2, (short)30), (other.ceg_id, other.napok));
     }
 
     [Fact]

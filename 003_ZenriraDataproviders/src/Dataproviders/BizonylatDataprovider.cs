@@ -143,13 +143,6 @@ public class BizonylatDataprovider : BaseDataprovider, IBizonylatDataprovider
             q = q.Where(b => b.fizhat < DateTime.Today && b.kiegyenlitve != b.fizetendo);
         }
 
-        if (!param.showall)
-        {
-            // Without showall, documents whose settled amount equals the payable amount are left
-            // out.
-            q = q.Where(b => b.kiegyenlitve != b.fizetendo).Take(100);
-        }
-
         if (param.datum1 != null && param.datum1 > DateTime.MinValue)
         {
             q = q.Where(b => b.kelt >= param.datum1.Value);
@@ -158,6 +151,13 @@ public class BizonylatDataprovider : BaseDataprovider, IBizonylatDataprovider
         if (param.datum2 != null && param.datum2 > DateTime.MinValue)
         {
             q = q.Where(b => b.kelt < param.datum2.Value.AddDays(1));
+        }
+
+        if (!param.showall)
+        {
+            // Without showall, documents whose settled amount equals the payable amount are left
+            // out.
+            q = q.Where(b => b.kiegyenlitve != b.fizetendo).Take(100);
         }
 
         return q.ProjectTo<BizonylatListDto>(cfg).OrderBy(p => p.fizhat).ToList();

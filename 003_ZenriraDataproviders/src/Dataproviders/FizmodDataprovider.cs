@@ -36,11 +36,16 @@ public class FizmodDataprovider : IFizmodDataprovider
     }
 
     /// <summary>
-    /// Update inserts when the key is unset and otherwise overwrites every column. The company
-    /// always comes from cegid. Failures surface as exceptions, never as false.
+    /// Update inserts when the key is unset and otherwise overwrites every column of the company's
+    /// own row; another company's key is refused. The company always comes from cegid. Failures
+    /// surface as exceptions, never as false.
     /// </summary>
     public bool Save(int cegid, t_fizetesimod fizmod)
     {
+        if (fizmod.fizetesimod_id != 0 && !_context.t_fizetesimod.Any(fm => fm.ceg_id == cegid && fm.fizetesimod_id == fizmod.fizetesimod_id))
+        {
+            throw new InvalidOperationException($"nem letezo fizetesimod:{fizmod.fizetesimod_id}");
+        }
         fizmod.ceg_id = cegid;
         _context.t_fizetesimod.Update(fizmod);
         _context.SaveChanges();

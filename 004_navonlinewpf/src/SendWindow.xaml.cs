@@ -41,7 +41,7 @@ public partial class SendWindow
             {
                 MessageBox.Show("A beküldés sikertelen, nem kaptunk tranzakció ID-t vissza", "Figyelem", MessageBoxButton.OK, MessageBoxImage.Error);
                 // The detailed error window opens only when error details exist. A null response
-                // gets a separate warning instead.
+                // or an empty transaction id gets a separate warning instead.
                 if (response != null && response.ErrorResponse.IsAnyError)
                 {
                     var showErrorWindow = new ShowErrorWindow();
@@ -50,8 +50,7 @@ public partial class SendWindow
                     Done();
                     Close();
                 }
-
-                if (response == null)
+                else
                 {
                     MessageBox.Show("Nem kaptunk visszatérési értéket, lehet nem lehet mégegyszer elküldeni", "Figyelem", MessageBoxButton.OK, MessageBoxImage.Warning);
                     Close();

@@ -18,14 +18,13 @@ public partial class SetDevizaArfolyam : Window
     private void Button_Click(object sender, RoutedEventArgs e)
     {
         decimal testdec = 0;
-        // Parses with the current culture. Unparseable text keeps the previous Arfolyam, and
-        // ResultOK is still set.
+        // Parses with the current culture. Unparseable text keeps the dialog open.
         if (decimal.TryParse(arfolyam.Text.Trim(), out testdec))
         {
             Arfolyam=testdec;   
+            ResultOK = true;
+            Close();
         }
-        ResultOK = true;
-        Close();
     }
 
     private void Cancel_Click(object sender, RoutedEventArgs e)

@@ -30,14 +30,14 @@ public static class DispatcherHelper
     [ExcludeFromCodeCoverage]
     public static void SafeInvokeAsync(Action action)
     {
-        if (System.Windows.Application.Current?.Dispatcher != null && !System.Windows.Application.Current.Dispatcher.CheckAccess())
+        // Queued on the UI thread from any thread, the UI thread too.
+        if (System.Windows.Application.Current?.Dispatcher != null)
         {
             System.Windows.Application.Current.Dispatcher.BeginInvoke(action);
         }
         else
         {
-            // Already on the UI thread or no application: the action runs on the thread pool, so
-            // it must not touch UI elements.
+            // No application: the action runs on the thread pool, so it must not touch UI elements.
             System.Threading.Tasks.Task.Run(action);
         }
     }

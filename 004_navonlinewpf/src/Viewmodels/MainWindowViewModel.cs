@@ -319,26 +319,33 @@ namespace navonline.wpf.Viewmodels
         {
             if (SelectedItem == null)
                 return;
-            var response=_navSyrorelManager.QueryInvoiceData(SelectedItem.bizszam.Trim());
-            // An empty result means NAV returned no transaction for this invoice number.
-            if (!string.IsNullOrEmpty(response)) // Meg volt találva a nav-nál
+            try
             {
-                // Writes only when no id is stored or NAV's id differs. An equal id needs no
-                // change.
-                if (string.IsNullOrEmpty(SelectedItem.navtranid) || response != SelectedItem.navtranid)
+                var response=_navSyrorelManager.QueryInvoiceData(SelectedItem.bizszam.Trim());
+                // An empty result means NAV returned no transaction for this invoice number.
+                if (!string.IsNullOrEmpty(response)) // Meg volt találva a nav-nál
                 {
-                    _navDataprovider.SetTransactionId(SelectedItem.bizfej_id, response);
-                    ReloadData();
-                    MessageBox.Show("A számla a NAV-nál már be van küldve, javítottam a tranzakciós azonosítót, mostmár lekérdezheti a státuszt", "Figyelem");
+                    // Writes only when no id is stored or NAV's id differs. An equal id needs no
+                    // change.
+                    if (string.IsNullOrEmpty(SelectedItem.navtranid) || response != SelectedItem.navtranid)
+                    {
+                        _navDataprovider.SetTransactionId(SelectedItem.bizfej_id, response);
+                        ReloadData();
+                        MessageBox.Show("A számla a NAV-nál már be van küldve, javítottam a tranzakciós azonosítót, mostmár lekérdezheti a státuszt", "Figyelem");
+                    }
+                    else
+                    {
+                        MessageBox.Show("A számla a NAV-nál ezzel a Tranzakciós kóddal szerepel, nincs teendőnk", "Figyelem");
+                    }
                 }
                 else
                 {
-                    MessageBox.Show("A számla a NAV-nál ezzel a Tranzakciós kóddal szerepel, nincs teendőnk", "Figyelem");
+                    MessageBox.Show("A számla a NAV-nál nem található beküldve", "Figyelem");
                 }
             }
-            else
+            catch (Exception e)
             {
-                MessageBox.Show("A számla a NAV-nál nem található beküldve", "Figyelem");
+                UIHelper.ExceptionHandler(e, "Hiba a tranzakciós azonosító lekérdezése közben");
             }
         }
     }

@@ -153,14 +153,14 @@ namespace Zenrira.Nav
             XmlNode nev = doc.FirstChild.NextSibling.FirstChild;
             XmlNode api2 = doc.SelectSingleNode("ns2:TokenExchangeResponse", nsmgr);
             XmlNode error = doc.SelectSingleNode("ns2:GeneralErrorResponse", nsmgr);
-            XmlNode func = error.SelectSingleNode("ns2:result/funcCode", nsmgr);
+            XmlNode func = error?.SelectSingleNode("ns2:result/funcCode", nsmgr);
         }
 
         private static XElement createbase()
         {
             // One timestamp feeds both the header and the signature, so the signed time matches
             // the sent one.
-            DateTime now = DateTime.Now;
+            DateTime now = DateTime.UtcNow;
             XElement nyit = new XElement(ns + "TokenExchangeRequest", createheader(now), createuser(now), createsoftware());
 
             return nyit;
@@ -184,8 +184,7 @@ namespace Zenrira.Nav
             string pw;
             using (SHA512 shaM = new SHA512Managed())
             {
-                // ASCII encoding turns characters outside that range into '?' before hashing.
-                byte[] bytes = shaM.ComputeHash(System.Text.Encoding.ASCII.GetBytes(password));
+                byte[] bytes = shaM.ComputeHash(System.Text.Encoding.UTF8.GetBytes(password));
                 string outp = "";
                 foreach (byte b in bytes)
                     outp = outp + string.Format("{0:x2}", b);
@@ -204,7 +203,7 @@ namespace Zenrira.Nav
         private static string calcrequestsignature(DateTime most)
         {
             string sigSHA512 = "";
-            // Fourteen digits of local time, seconds precision, taken from the same instant as the
+            // Fourteen digits of UTC time, seconds precision, taken from the same instant as the
             // header timestamp.
             string d = most.ToString("yyyyMMddHHmmss");
             // Signature input is the request id, then the time, then the signing key, with no
@@ -212,7 +211,7 @@ namespace Zenrira.Nav
             string outp = reqID + d + xmlkey;
             using (SHA512 shaM = new SHA512Managed())
             {
-                byte[] bytes = shaM.ComputeHash(System.Text.Encoding.ASCII.GetBytes(outp));
+                byte[] bytes = shaM.ComputeHash(System.Text.Encoding.UTF8.GetBytes(outp));
                 string outp2 = "";
                 foreach (byte b in bytes)
                     outp2 = outp2 + string.Format("{0:x2}", b);

@@ -111,7 +111,7 @@ public class NavOnlineServer : IDisposable
         {
             return Error(400, "INVALID_REQUEST", "Hiányzó fejléc");
         }
-        string passwordHash = Convert.ToHexString(SHA512.HashData(Encoding.ASCII.GetBytes(_user.Password)));
+        string passwordHash = Convert.ToHexString(SHA512.HashData(Encoding.UTF8.GetBytes(_user.Password)));
         var user = request.Descendants().FirstOrDefault(e => e.Name.LocalName == "user");
         string UserValue(string name) => user?.Elements().FirstOrDefault(e => e.Name.LocalName == name)?.Value;
         if (UserValue("login") != _user.Login || UserValue("passwordHash") != passwordHash || UserValue("taxNumber") != _user.TaxNumber)
@@ -263,7 +263,7 @@ public class NavOnlineServer : IDisposable
     private static string Value(XDocument doc, string localName) =>
         doc.Descendants().FirstOrDefault(e => e.Name.LocalName == localName)?.Value ?? "";
 
-    private static string Sha3(string text) => Convert.ToHexString(SHA3_512.HashData(Encoding.ASCII.GetBytes(text)));
+    private static string Sha3(string text) => Convert.ToHexString(SHA3_512.HashData(Encoding.UTF8.GetBytes(text)));
 
     private static XElement Header() => new XElement(Common + "header",
         new XElement(Common + "requestId", Guid.NewGuid().ToString("N").Substring(0, 20)),

@@ -30,7 +30,7 @@ public class NavInvoiceXmlTests
         szamla.Vevo.Varos = "Budapest";
         szamla.Vevo.Utca = "Fo utca 1";
         szamla.Tetelek.Add(new navTetel { Cikknev = "Csavar", Mennyiseg = 3, Egysegar = 33.335m, MEgyseg = "db", Afa = 27 });
-        szamla.Tetelek.Add(new navTetel { Cikknev = "Konyv", Mennyiseg = 2, Egysegar = 1000m, MEgyseg = "db", Afa = 5 });
+        szamla.Tetelek.Add(new navTetel { Cikknev = "Konyv", Mennyiseg = 2, Egysegar = 1000m, MEgyseg = "csomag", Afa = 5 });
         return szamla;
     }
 
@@ -42,7 +42,7 @@ public class NavInvoiceXmlTests
         return (ops, XDocument.Parse(Encoding.UTF8.GetString(Convert.FromBase64String(data))), crc);
     }
 
-    static string Sha3(string s) => Convert.ToHexString(SHA3_512.HashData(Encoding.ASCII.GetBytes(s)));
+    static string Sha3(string s) => Convert.ToHexString(SHA3_512.HashData(Encoding.UTF8.GetBytes(s)));
 
     [Fact]
     public void Invoice_xml_carries_number_lines_vat_summary_and_signed_operation()
@@ -54,7 +54,7 @@ public class NavInvoiceXmlTests
         Assert.Equal(2, lines.Count);
         Assert.Equal("100.01", lines[0].Descendants(Data + "lineNetAmount").Single().Value);
         Assert.Equal("27.00", lines[0].Descendants(Data + "lineVatAmount").Single().Value);
-        Assert.Equal("PIECE", lines[1].Element(Data + "unitOfMeasure").Value);
+        Assert.Equal(new[] { "PIECE", "PACK" }, lines.Select(l => l.Element(Data + "unitOfMeasure").Value));
 
         var rates = inv.Descendants(Data + "summaryByVatRate").ToList();
         Assert.Equal(new[] { "0.27", "0.05" }, rates.Select(r => r.Descendants(Data + "vatPercentage").Single().Value));

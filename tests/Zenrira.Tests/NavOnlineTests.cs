@@ -23,7 +23,7 @@ public sealed class NavOnlineTests : IDisposable
 
     public NavOnlineTests()
     {
-        _nav = new NavOnlineServer(new NavTechUser("techuser", "Jelszo-1", "alairo-kulcs", "0123456789abcdef", "12345678"),
+        _nav = new NavOnlineServer(new NavTechUser("techuser", "Jelszó-1", "aláíró-kulcs", "0123456789abcdef", "12345678"),
             Path.Combine(AppContext.BaseDirectory, "taxpayers.txt"));
         var probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();
@@ -32,8 +32,8 @@ public sealed class NavOnlineTests : IDisposable
         _nav.Start(port);
         HttpUtil.api = _nav.BaseAddress;
         _s.Sql("""
-            UPDATE t_systempref SET stringvalue = CASE keyname WHEN 'nav_techuser' THEN 'techuser' WHEN 'nav_techuserpass' THEN 'Jelszo-1'
-                WHEN 'nav_xmlkey' THEN 'alairo-kulcs' ELSE '0123456789abcdef' END WHERE keyname LIKE 'nav_%'
+            UPDATE t_systempref SET stringvalue = CASE keyname WHEN 'nav_techuser' THEN 'techuser' WHEN 'nav_techuserpass' THEN 'Jelszó-1'
+                WHEN 'nav_xmlkey' THEN 'aláíró-kulcs' ELSE '0123456789abcdef' END WHERE keyname LIKE 'nav_%'
             """);
         _partner = _s.Partner("Alfa Kft.", adoszam: "11111111-2-13");
         _cikk = _s.Cikk("Csavar");

@@ -78,7 +78,7 @@ namespace Zenrira.Nav.Managers
             // A fresh seven- or eight-digit id per request; it is read again by
             // calcrequestsignature through the field.
             reqID = r.Next(1000000, 100000000).ToString();
-            DateTime now = DateTime.Now;
+            DateTime now = DateTime.UtcNow;
             XElement req = new XElement(nsApi + "TokenExchangeRequest",
                                     new XAttribute(XNamespace.Xmlns + "common", nsCommon),
                                     XMLUtil.createheader(now,reqID), createuser(now,""),
@@ -109,6 +109,8 @@ namespace Zenrira.Nav.Managers
             // The token request must come first: SendXmlInvoice sends whatever is in the
             // exchangeToken field, and each call makes a new reqID.
             ExchangeTokenResult ret =this.GetExchangetoken();
+            if (ret.ErrorResponse.IsAnyError)
+                return new SendInvoiceResult { ErrorResponse = ret.ErrorResponse };
 
             return SendXmlInvoice(szamla);
 
@@ -124,7 +126,7 @@ namespace Zenrira.Nav.Managers
             Random r = new Random();
             string invcrc32 = "";
             reqID = r.Next(1000000, 100000000).ToString();
-            DateTime now = DateTime.Now;
+            DateTime now = DateTime.UtcNow;
             // The CRC produced here enters the request signature, so the invoice XML must be built
             // before createuser.
             XElement xelem = XMLInvoiceUtil.createInvoiceXML(szamla, out invcrc32);
@@ -168,7 +170,7 @@ namespace Zenrira.Nav.Managers
             }
             Random r = new Random();
             reqID = r.Next(1000000, 100000000).ToString();
-            DateTime now = DateTime.Now;
+            DateTime now = DateTime.UtcNow;
             XDocument req = new XDocument(
                 new XElement(nsApi + "QueryTransactionStatusRequest",
                     XMLUtil.createheader(now,reqID), createuser(now,""),
@@ -203,7 +205,7 @@ namespace Zenrira.Nav.Managers
         {
             Random r = new Random();
             reqID = r.Next(1000000, 100000000).ToString();
-            DateTime now = DateTime.Now;
+            DateTime now = DateTime.UtcNow;
             XDocument req = new XDocument(
                 new XElement(nsApi + "QueryInvoiceDataRequest",
                     XMLUtil.createheader(now,reqID), createuser(now,""),
@@ -241,7 +243,7 @@ namespace Zenrira.Nav.Managers
         {
             Random r = new Random();
             reqID = r.Next(1000000, 100000000).ToString();
-            DateTime now = DateTime.Now;
+            DateTime now = DateTime.UtcNow;
             XDocument req = new XDocument(
                 new XElement(nsApi + "QueryTaxpayerRequest",
                     XMLUtil.createheader(now,reqID), createuser(now,""),
@@ -275,7 +277,7 @@ namespace Zenrira.Nav.Managers
             string pw;
             using (SHA512 shaM = new SHA512Managed())
             {
-                byte[] bytes = shaM.ComputeHash(System.Text.Encoding.ASCII.GetBytes(password));
+                byte[] bytes = shaM.ComputeHash(System.Text.Encoding.UTF8.GetBytes(password));
                 string outp = "";
                 foreach (byte b in bytes)
                     outp = outp + string.Format("{0:x2}", b);
@@ -297,7 +299,7 @@ namespace Zenrira.Nav.Managers
                   );
         }
         /// <summary>
-        /// Input is the request id, 14 digits of local time, the signing key and the invoice CRC.
+        /// Input is the request id, 14 digits of UTC time, the signing key and the invoice CRC.
         /// The CRC is empty for every request except invoice submission.
         /// </summary>
         private string calcrequestsignature(DateTime most, string invcrc32)

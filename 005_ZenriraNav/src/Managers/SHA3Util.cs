@@ -10,8 +10,7 @@ namespace Zenrira.Nav.Managers
         {
             // A 512-bit digest: 64 bytes, shown as 128 hex characters.
             var hashObj = new Sha3Digest(512);
-            // Non-ASCII characters become '?' before hashing.
-            var inputbytes = Encoding.ASCII.GetBytes(stringinput);
+            var inputbytes = Encoding.UTF8.GetBytes(stringinput);
 
             hashObj.BlockUpdate(inputbytes, 0, inputbytes.Length);
             var resultBytes = new byte[64];

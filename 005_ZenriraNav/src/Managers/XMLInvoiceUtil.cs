@@ -397,7 +397,7 @@ namespace Zenrira.Nav.Managers
         private static string getUnitOfMeasure(string megyseg)
         {
             string[] enums = { "PIECE", "KILOGRAM", "TON", "KWH", "DAY", "HOUR", "MINUTE", "MONTH", "LITER", "KILOMETER", "CUBIC_METER", "METER", "LINEAR_METER", "CARTON", "PACK", "OWN" };
-            string[] megymertekegysy = { "db", "kg", "t", "KWH", "nap", "óra", "perc", "hónap", "l", "KILOMETER", "CUBIC_METER", "m", "LINEAR_METER", "csomag", "doboz", "OWN" };
+            string[] megymertekegysy = { "db", "kg", "t", "KWH", "nap", "óra", "perc", "hónap", "l", "KILOMETER", "CUBIC_METER", "m", "LINEAR_METER", "doboz", "csomag", "OWN" };
 
             var restulst = "OWN";
             int index = Array.IndexOf(megymertekegysy, megyseg.Trim());

@@ -90,8 +90,6 @@ namespace Zenrira.Bll.Managers
         /// </summary>
         public void Save(int cegid, SystemprefDto dto)
         {
-            _memoryCache.Set<SystemprefDto>(systemprefcachekey + cegid.ToString(), dto);
-
             // This query is tracked so that SaveChanges writes the changed values.
             List<t_systempref> prefs = _context.t_systempref.Where(o => o.ceg_id == cegid).ToList();
             PropertyInfo[] props = dto.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public);
@@ -129,6 +127,7 @@ namespace Zenrira.Bll.Managers
             // One SaveChanges covers all rows, so an exception above leaves the database
             // unchanged.
             _context.SaveChanges();
+            _memoryCache.Set<SystemprefDto>(systemprefcachekey + cegid.ToString(), dto);
         }
     }
 }

@@ -96,8 +96,8 @@ namespace Zenrira.App
             BizonylatKiegyenlitesCommand = new RelayCommand((o) => { windowService.ShowWindow<BizonylatKiegyenlitesWindow>(); });
             NavOnlineCommand = new RelayCommand((o) => { windowService.ShowWindow<navonline.wpf.MainWindow>(); });
             NavexportCommand = new RelayCommand((o) => { windowService.ShowWindow<NavexportWindow>(); });
-            // This needs a selected row; with no selection, SelectedItem! throws.
-            PrintPreviewCommand = new RelayCommand((o) => { windowService.ShowBizonylatPrintPreview(App.ActualCegId, SelectedItem!.bizfej_id); });
+            // This needs a selected row; with no selection, nothing happens.
+            PrintPreviewCommand = new RelayCommand((o) => { if (SelectedItem != null) windowService.ShowBizonylatPrintPreview(App.ActualCegId, SelectedItem.bizfej_id); });
             NewBizonylatKiszallCommand = new RelayCommand((o) =>
             {
                 // Each new-document command passes a fixed type code and then reloads, so a new

@@ -21,7 +21,7 @@ namespace Zenrira.App.Pages
             DocumentViewer viewer = new DocumentViewer();
 
             // Load XPS document
-            var xpsDocument = new System.Windows.Xps.Packaging.XpsDocument(xpsFilePath, FileAccess.Read);
+            using var xpsDocument = new System.Windows.Xps.Packaging.XpsDocument(xpsFilePath, FileAccess.Read);
 
             FixedDocument document = new FixedDocument();
 

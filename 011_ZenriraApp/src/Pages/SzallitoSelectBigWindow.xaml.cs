@@ -14,7 +14,19 @@ namespace Zenrira.App.Pages
     {
         private readonly SzallitoSelectBigViewModel _viewModel;  
         public int SelectedBizonylatId { get; set; }
-        public int PartnerId { get; set; }
+        /// <summary>
+        /// The setter forwards to the view model and reloads its list, so a PartnerId set after
+        /// construction still arrives before ShowDialog.
+        /// </summary>
+        public int PartnerId
+        {
+            get { return _viewModel.PartnerId; }
+            set
+            {
+                _viewModel.PartnerId = value;
+                _viewModel.SearchCommand.Execute(null);
+            }
+        }
 
         public SzallitoSelectBigWindow(SzallitoSelectBigViewModel szallitoSelectViewModel)
         {

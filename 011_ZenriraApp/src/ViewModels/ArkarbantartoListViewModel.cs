@@ -26,7 +26,7 @@ namespace Zenrira.App.ViewModels
 			_bizonylatDataprovider = bizonylatDataprovider;
 			_windowService = windowService;
 			// This needs a selected line; it opens ShowArkarbantarto for that line's cikk_id.
-			EditCommand = new RelayCommand((o)=>windowService.ShowArkarbantarto(App.ActualCegId, SelectedItem.cikk_id));
+			EditCommand = new RelayCommand((o)=>{ if (SelectedItem != null) windowService.ShowArkarbantarto(App.ActualCegId, SelectedItem.cikk_id); });
 		}
 		public void SetBizonylatId(int bizonylatId)
 		{

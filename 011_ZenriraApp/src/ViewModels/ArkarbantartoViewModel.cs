@@ -121,8 +121,8 @@ namespace Zenrira.App.ViewModels
 
         private void Save(object obj)
         {
-            // Company 1 is always used, as in the other calls of these view models.
-            _cikkDataprovider.Save(1,Item);
+            // Saved for the company the item was loaded for.
+            _cikkDataprovider.Save(Item.ceg_id,Item);
             OnWindowCanBeClosed();
         }
 

@@ -112,8 +112,8 @@ namespace Zenrira.App.ViewModels
             biztetItems = new ObservableCollection<biztet>();
             Bizonylat.biztet.ForEach(t => biztetItems.Add(_mapper.Map<biztet>(t)));
             _selectedPartner = _partnerDataprovider.GetPartnerById(1, Bizonylat.bizfej.partner_id);
-            var arnev = arnevek.FirstOrDefault(k => k.kod == _selectedPartner.ar_kod);
-            // "Kisker" is shown when the partner's ar_kod matches no price name.
+            var arnev = arnevek.FirstOrDefault(k => k.kod == _selectedPartner?.ar_kod);
+            // "Kisker" is shown when there is no partner or its ar_kod matches no price name.
             Arnev = arnev == null  ? "Kisker" : arnev.nev;
             SendPropertyNotify();
         }

@@ -90,7 +90,7 @@ namespace Zenrira.Nav.Managers
         {
             // The key is the ASCII bytes of xmlexchangekey, so it must be 16, 24 or 32 characters
             // or setting Key throws. ECB mode does not use the IV passed below.
-            using AesCryptoServiceProvider cipher = new AesCryptoServiceProvider
+            AesCryptoServiceProvider cipher = new AesCryptoServiceProvider
             {
                 Key = Encoding.ASCII.GetBytes(xmlexchangekey),
                 BlockSize = 128,
@@ -99,7 +99,7 @@ namespace Zenrira.Nav.Managers
             };
             // Throws FormatException if the token is not valid base64.
             var ciphbase64 = Convert.FromBase64String(exchkey);
-            using var decryptor = cipher.CreateDecryptor(cipher.Key, cipher.IV);
+            var decryptor = cipher.CreateDecryptor(cipher.Key, cipher.IV);
             // A wrong key or damaged data usually fails the PKCS7 padding check and throws
             // CryptographicException.
             var raw = decryptor.TransformFinalBlock(ciphbase64, 0, ciphbase64.Length);

@@ -91,7 +91,7 @@ namespace Zenrira.Nav.Core.Http
 
                 try
                 {
-                    HttpWebResponse wr = (HttpWebResponse)request.GetResponse();
+                    using HttpWebResponse wr = (HttpWebResponse)request.GetResponse();
                     return ProcessStatusCode(wr);
 
 
@@ -158,10 +158,10 @@ namespace Zenrira.Nav.Core.Http
             Utils.Logger(GetTimeStamp("yyyy.MM.dd HH:mm:ss:ffff") + " Response length: " + wr.ContentLength, Utils.loggerpath, true);
 
             long ResponseContentLength = wr.ContentLength;
-            Stream dataStream = wr.GetResponseStream();
+            using Stream dataStream = wr.GetResponseStream();
 
 
-            StreamReader reader = new StreamReader(dataStream, Encoding.UTF8);
+            using StreamReader reader = new StreamReader(dataStream, Encoding.UTF8);
             string firstPartOfResponse = reader.ReadToEnd();
 
             Debug.Write(firstPartOfResponse);

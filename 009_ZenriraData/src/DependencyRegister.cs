@@ -14,7 +14,8 @@ namespace Zenrira.Data
                 ServiceLifetime.Scoped, ServiceLifetime.Scoped);
 
             // Runs, before returning, every embedded SQL script not yet recorded in DbUp's
-            // journal, in name order, so the database must be reachable here.
+            // journal, in name order, so the database must be reachable here; a failed upgrade
+            // throws, so the program does not start on a broken schema.
             var upgrader =
                 DeployChanges.To.SqlDatabase(connectionString)
                 .WithScriptsEmbeddedInAssembly(Assembly.GetExecutingAssembly())
@@ -22,6 +23,8 @@ namespace Zenrira.Data
                 .Build();
 
             var result = upgrader.PerformUpgrade();
+            if (!result.Successful)
+                throw new ApplicationException("Az adatbázis frissítése nem sikerült", result.Error);
         }
     }
 }

@@ -25,4 +25,12 @@ public class DataModelTests
         Assert.Contains("CREATE TABLE [t_bizfej]", generated);
         Assert.Equal(generated, Normalize(TestServices.Script("001_schema.sql")));
     }
+
+    [Fact]
+    public void Start_stops_when_the_database_cannot_be_upgraded()
+    {
+        var services = new Microsoft.Extensions.DependencyInjection.ServiceCollection();
+
+        Assert.Throws<ApplicationException>(() => Zenrira.Data.DependencyRegister.Register(services, "Server=127.0.0.1,9;Database=zenrira;Connect Timeout=2;ConnectRetryCount=0;TrustServerCertificate=True"));
+    }
 }

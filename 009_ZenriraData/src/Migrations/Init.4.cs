@@ -47,16 +47,6 @@ public partial class Init : Migration
                 principalTable: "t_ceg",
                 principalColumn: "ceg_id",
                 onDelete: ReferentialAction.Cascade);
-           // Reusing ceg_id in this key means a document type can only point to a t_szam row of
-           // its own company. While szam_id is null, SQL Server does not check the composite key,
-           // so the link is optional. Restrict blocks deleting a t_szam row that a document type
-           // still points to. That includes rows removed by the cascade from t_biztipus.
-           table.ForeignKey(
-                name: "FK_t_biztipus_t_szam_szam_id_ceg_id",
-                columns: x => new { x.szam_id, x.ceg_id },
-                principalTable: "t_szam",
-                principalColumns: new[] { "szam_id", "ceg_id" },
-                onDelete: ReferentialAction.Restrict);
        });
 
         #endregion t_biztipus
@@ -145,6 +135,19 @@ public partial class Init : Migration
                     onDelete: ReferentialAction.Cascade);
             });
         #endregion t_szam
+
+        // Added once t_szam exists, as the two tables point to each other.
+        // Reusing ceg_id in this key means a document type can only point to a t_szam row of
+        // its own company. While szam_id is null, SQL Server does not check the composite key,
+        // so the link is optional. Restrict blocks deleting a t_szam row that a document type
+        // still points to. That includes rows removed by the cascade from t_biztipus.
+        dbb.AddForeignKey(
+             name: "FK_t_biztipus_t_szam_szam_id_ceg_id",
+             table: "t_biztipus",
+             columns: new[] { "szam_id", "ceg_id" },
+             principalTable: "t_szam",
+             principalColumns: new[] { "szam_id", "ceg_id" },
+             onDelete: ReferentialAction.Restrict);
 
         #region t_nyelv
         // Unlike the other tables, the key here is a database-generated id starting at 1 and

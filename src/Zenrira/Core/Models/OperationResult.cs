@@ -12,9 +12,9 @@ public class OperationResult
         Success = true;
         Message = string.Empty;
     }
-    public OperationResult(bool succ, string mess)
+    public OperationResult(bool success, string message)
     {
-        Success = succ;
-        Message = mess;
+        Success = success;
+        Message = message;
     }
 }

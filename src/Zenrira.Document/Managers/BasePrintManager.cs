@@ -100,7 +100,6 @@ namespace Zenrira.Document.Managers
                 VerticalAlignment = VerticalAlignment.Center,
                 HorizontalAlignment = horalign
             };
-            var border = new Border();
             Grid.SetColumn(textBlock, columnIndex);
             Grid.SetRow(textBlock, rowIndex);
 

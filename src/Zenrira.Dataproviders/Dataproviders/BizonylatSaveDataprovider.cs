@@ -127,8 +127,8 @@ namespace Zenrira.Dataproviders.Dataproviders
                             var deleteList = oldTetelek.Where(p => !tetelek.Any(t => t.biztet_id == p.biztet_id)).ToList();
                             foreach (var torolni in deleteList)
                             {
-                                var ujTetel = _context.t_biztet.FirstOrDefault(bt=>bt.biztet_id == torolni.biztet_id);
-                                _context.Remove(ujTetel);
+                                var torlendoTetel = _context.t_biztet.FirstOrDefault(bt=>bt.biztet_id == torolni.biztet_id);
+                                _context.Remove(torlendoTetel);
                             }
 
                         }

@@ -76,8 +76,8 @@ namespace Zenrira.Dataproviders.Dataproviders
 
         public async Task DeletePartner(int cegid, int partnerId)
         {
-            var biztetCount = await _context.t_bizfej.CountAsync(p => p.partner_id == partnerId && p.ceg_id == cegid);
-            if (biztetCount > 0)
+            var bizfejCount = await _context.t_bizfej.CountAsync(p => p.partner_id == partnerId && p.ceg_id == cegid);
+            if (bizfejCount > 0)
             {
                 throw new Exception("A partner nem törölhető, mert van hozzá rögzítve bizonylat!");
             }

@@ -16,7 +16,7 @@ namespace Zenrira.Dataproviders.Dataproviders
         {
             _context = context;
         }
-        public int Create(int cegid, t_partnercsoport fizmod)
+        public int Create(int cegid, t_partnercsoport partnercsoport)
         {
             throw new NotSupportedException();
         }
@@ -38,7 +38,7 @@ namespace Zenrira.Dataproviders.Dataproviders
             throw new NotSupportedException();
         }
 
-        public bool Update(int cegid, t_partnercsoport fizmod)
+        public bool Update(int cegid, t_partnercsoport partnercsoport)
         {
             throw new NotSupportedException();
         }

@@ -26,8 +26,7 @@ public class FizmodDataprovider : IFizmodDataprovider
 
     public List<t_fizetesimod> GetAll(int cegId)
     {
-        var res = _context.t_fizetesimod.AsNoTracking().Where(fm => fm.ceg_id == cegId).OrderBy(fm => fm.fizetesimod_nev).ToList();
-        return res;
+        return _context.t_fizetesimod.AsNoTracking().Where(fm => fm.ceg_id == cegId).OrderBy(fm => fm.fizetesimod_nev).ToList();
     }
 
     public t_fizetesimod? GetById(int cegid, int id)

@@ -97,10 +97,9 @@ public class CikkDataprovider : ICikkDataprovider
 
     public CikkDto? GetByPk(int cegid, int id)
     {
-        var r = _context.t_cikk.AsNoTracking().FirstOrDefault(p => p.ceg_id == cegid && p.cikk_id == id);
-        var res = _mapper.Map<t_cikk, CikkDto>(r);
+        var cikk = _context.t_cikk.AsNoTracking().FirstOrDefault(p => p.ceg_id == cegid && p.cikk_id == id);
 
-        return res;
+        return _mapper.Map<t_cikk, CikkDto>(cikk);
     }
 
     public int Save(int cegid, CikkDto item)

@@ -68,7 +68,7 @@ public class CikkDataprovider : ICikkDataprovider
 
         // Each article's quantity is the sum of the company's stock rows for it. Only the first
         // 100 articles by name are returned.
-        var res = cikkek.GroupJoin(
+        return cikkek.GroupJoin(
                 keszletek,
                 item => item.cikk_id,
                 keszlet => keszlet.cikk_id,
@@ -91,8 +91,6 @@ public class CikkDataprovider : ICikkDataprovider
             .OrderBy(c => c.cikk_nev)
             .Take(100)
             .ToList();
-                              
-        return res;
     }
 
     public CikkDto? GetByPk(int cegid, int id)

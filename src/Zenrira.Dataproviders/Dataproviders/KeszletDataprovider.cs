@@ -20,13 +20,13 @@ namespace Zenrira.Dataproviders.Dataproviders
 
         public t_keszlet Get(int cikkid, int raktar)
         {
-            var ev = _context.t_keszlet.AsNoTracking().FirstOrDefault(p => p.cikk_id == cikkid 
+            var keszlet = _context.t_keszlet.AsNoTracking().FirstOrDefault(p => p.cikk_id == cikkid 
             && p.raktar_id == raktar);
-            if (ev == null)
+            if (keszlet == null)
             {
                 return new t_keszlet { raktar_id = raktar, cikk_id = cikkid };
             }
-            return ev;
+            return keszlet;
         }
         public t_keszlet Get(int cegid , int cikkid, int raktar)
         {
@@ -61,13 +61,13 @@ namespace Zenrira.Dataproviders.Dataproviders
 
         public t_keszletegyedi GetEgyedi(int cikkid, int raktar, string gyariszam)
         {
-            var ev = _context.t_keszletegyedi.AsNoTracking().FirstOrDefault(p => p.cikk_id == cikkid 
+            var keszletegyedi = _context.t_keszletegyedi.AsNoTracking().FirstOrDefault(p => p.cikk_id == cikkid 
             && p.raktar_id == raktar && p.gyariszam==gyariszam);
-            if (ev == null)
+            if (keszletegyedi == null)
             {
                 return new t_keszletegyedi { raktar_id = raktar, cikk_id = cikkid, gyariszam = gyariszam, mennyiseg = 0 };
             }
-            return ev;
+            return keszletegyedi;
         }
         public IEnumerable<t_keszletegyedi> GetEgyedi(int cikkid)
         {

@@ -67,7 +67,7 @@ namespace navonline.wpf.Viewmodels
         {
             WinTitle = string.Format("Online számlázó vezérlő pult - {0}", Assembly.GetExecutingAssembly().GetName().Version.ToString());
             SendInvoiceCommand = new RelayCommand(SendInvoiceExecute);
-            CheckAllCommand = new RelayCommand(Checkall);
+            CheckAllCommand = new RelayCommand(CheckAll);
             CheckSingleCommand = new RelayCommand(CheckSingle);
             CheckTokenCommand = new RelayCommand(CheckToken);
             InfoCommand = new RelayCommand(InfoExecute);
@@ -241,7 +241,7 @@ namespace navonline.wpf.Viewmodels
                     MessageBoxButton.OK, MessageBoxImage.Information);
             }
         }
-        private void Checkall(object o)
+        private void CheckAll(object o)
         {
             var wait = new InprogressWindow();
             wait.Show();

@@ -14,8 +14,7 @@ public class NAVStatusToTextConverter : IValueConverter
         string result = "";
         if (value != null)
         {
-            string vl = value.ToString();
-            switch (vl)
+            switch (value.ToString())
             {
                 // These are the Hungarian labels shown in the list for each NAV processing status.
                 case "DONE":

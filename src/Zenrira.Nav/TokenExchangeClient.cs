@@ -13,7 +13,7 @@ namespace Zenrira.Nav
     /// Builds, signs and posts a token exchange request to the test endpoint, and logs the outcome;
     /// all state lives in static fields.
     /// </summary>
-    public class nav1
+    public class TokenExchangeClient
     {
         static XNamespace ns = "http://schemas.nav.gov.hu/OSA/1.0/api";
         static string userid = "USER_ID_PLACEHOLDER";
@@ -30,7 +30,7 @@ namespace Zenrira.Nav
         /// reqID must be set before createbase, because both the header and the request signature
         /// read the static field.
         /// </summary>
-        public void createtokenexhancgerequest()
+        public void CreateTokenExchangeRequest()
         {
             Random r = new Random();
             // Next excludes the upper bound, so the id is 1000000 to 99999999: seven or eight

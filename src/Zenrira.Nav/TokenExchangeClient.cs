@@ -59,7 +59,6 @@ namespace Zenrira.Nav
                 // as UTF-8, so they match.
                 byte[] byteArray = Encoding.UTF8.GetBytes(req.ToString());
                 request.ContentLength = byteArray.Length;
-                string responseFromServer = "";
 
                 GetResponse(request, req.ToString());
             }
@@ -136,7 +135,6 @@ namespace Zenrira.Nav
                 Logger(GetTimeStamp("yyyy.MM.dd HH:mm:ss:ffff") + " Status code:" + wr.StatusDescription, loggerpath, true);
             // ContentLength is -1 when the server sends no length.
             Logger(GetTimeStamp("yyyy.MM.dd HH:mm:ss:ffff") + " Response length: " + wr.ContentLength.ToString(), loggerpath,true);
-            long n = wr.ContentLength;
             Stream dataStream2 = wr.GetResponseStream();
             StreamReader reader = new StreamReader(dataStream2, Encoding.UTF8);
             string responseFromServer = reader.ReadToEnd();
@@ -161,9 +159,7 @@ namespace Zenrira.Nav
             // One timestamp feeds both the header and the signature, so the signed time matches
             // the sent one.
             DateTime now = DateTime.UtcNow;
-            XElement nyit = new XElement(ns + "TokenExchangeRequest", createheader(now), createuser(now), createsoftware());
-
-            return nyit;
+            return new XElement(ns + "TokenExchangeRequest", createheader(now), createuser(now), createsoftware());
         }
 
         private static XElement createheader(DateTime most)

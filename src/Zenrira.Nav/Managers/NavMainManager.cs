@@ -308,7 +308,7 @@ namespace Zenrira.Nav.Managers
             string d = most.ToString("yyyyMMddHHmmss");
             string outp = reqID + d + xmlkey + invcrc32;
 
-            return SHA3Util.calcsha3_256(outp);
+            return SHA3Util.calcsha3_512(outp);
 
         }
 

@@ -6,7 +6,7 @@ namespace Zenrira.Nav.Managers
 {
     public class SHA3Util
     {
-        public static string calcsha3_256(string stringinput)
+        public static string calcsha3_512(string stringinput)
         {
             // A 512-bit digest: 64 bytes, shown as 128 hex characters.
             var hashObj = new Sha3Digest(512);

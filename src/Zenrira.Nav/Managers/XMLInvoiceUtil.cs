@@ -286,7 +286,7 @@ namespace Zenrira.Nav.Managers
         }
 
         /// <summary>
-        /// invoiceOperations xml-t adja vissza, a tipus + base64 SHA3-256 hash-ét a crc32-be
+        /// invoiceOperations xml-t adja vissza, a tipus + base64 SHA3-512 hash-ét a crc32-be
         /// </summary>
         /// <param name="szamla"></param>
         /// <param name="crc32"></param>
@@ -326,7 +326,7 @@ namespace Zenrira.Nav.Managers
 
             // The hash input is the operation name directly followed by the base64 text, with no
             // separator.
-            crc32 = SHA3Util.calcsha3_256(tipus+xmlBase64);
+            crc32 = SHA3Util.calcsha3_512(tipus+xmlBase64);
 
             var invoiceOperations = new XElement("invoiceOperations",
                 new XElement("compressedContent", "false"),

@@ -107,11 +107,11 @@ namespace Zenrira.Nav.Managers
                     vat > 0 ? new XElement("vatRate", new XElement("vatPercentage", (double) vat / 100)) : new XElement("vatRate", getVatExemption(szamla.NullasAfaIndoklas)),
                     new XElement("vatRateNetData",
                         new XElement("vatRateNetAmount", tmp_net_amount),
-                        new XElement("vatRateNetAmountHUF", Math.Round((decimal)(tmp_net_amount * szamla.Arfolyam), 2, MidpointRounding.AwayFromZero))
+                        new XElement("vatRateNetAmountHUF", Math.Round((tmp_net_amount * szamla.Arfolyam), 2, MidpointRounding.AwayFromZero))
                     ),
                     new XElement("vatRateVatData",
                         new XElement("vatRateVatAmount", tmp_vat_amount),
-                        new XElement("vatRateVatAmountHUF", Math.Round((decimal)(tmp_vat_amount * szamla.Arfolyam), 2, MidpointRounding.AwayFromZero))
+                        new XElement("vatRateVatAmountHUF", Math.Round((tmp_vat_amount * szamla.Arfolyam), 2, MidpointRounding.AwayFromZero))
                     )
                 );
                 summaries.Add(summaryByVatRate);
@@ -120,9 +120,9 @@ namespace Zenrira.Nav.Managers
             }
 
             summaries.Add(new XElement("invoiceNetAmount", invoice_net_amount));
-            summaries.Add(new XElement("invoiceNetAmountHUF", Math.Round((decimal)(invoice_net_amount * szamla.Arfolyam), 2, MidpointRounding.AwayFromZero)));
+            summaries.Add(new XElement("invoiceNetAmountHUF", Math.Round((invoice_net_amount * szamla.Arfolyam), 2, MidpointRounding.AwayFromZero)));
             summaries.Add(new XElement("invoiceVatAmount", invoice_vat_amount));
-            summaries.Add(new XElement("invoiceVatAmountHUF", Math.Round((decimal)(invoice_vat_amount * szamla.Arfolyam), 2, MidpointRounding.AwayFromZero)));
+            summaries.Add(new XElement("invoiceVatAmountHUF", Math.Round((invoice_vat_amount * szamla.Arfolyam), 2, MidpointRounding.AwayFromZero)));
 
             // Gross is net plus VAT, both already rounded, so no further rounding is needed before
             // the HUF conversion.
@@ -130,7 +130,7 @@ namespace Zenrira.Nav.Managers
                  new XElement("summaryNormal", summaries.ToArray()),
                  new XElement("summaryGrossData",
                  new XElement("invoiceGrossAmount", (invoice_net_amount + invoice_vat_amount)),
-                 new XElement("invoiceGrossAmountHUF", Math.Round((decimal)((invoice_net_amount + invoice_vat_amount) * szamla.Arfolyam), 2, MidpointRounding.AwayFromZero)))
+                 new XElement("invoiceGrossAmountHUF", Math.Round(((invoice_net_amount + invoice_vat_amount) * szamla.Arfolyam), 2, MidpointRounding.AwayFromZero)))
                 );
 
             return getAdat;

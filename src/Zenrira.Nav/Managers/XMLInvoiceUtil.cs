@@ -75,31 +75,31 @@ namespace Zenrira.Nav.Managers
 
             // Lines with a negative Afa are left out of every summaryByVatRate and out of the
             // invoice totals.
-            var asdklafs = from p in szamla.Tetelek where p.Afa >= 0 select p.Afa;
-            IEnumerable<int> vatrateds = asdklafs.Distinct();
+            var lineVatRates = from p in szamla.Tetelek where p.Afa >= 0 select p.Afa;
+            IEnumerable<int> vatRates = lineVatRates.Distinct();
             decimal invoice_net_amount = 0;
             decimal invoice_vat_amount = 0;
 
             // With no lines there are no summaryByVatRate elements, and every total comes out as
             // 0.
-            foreach (int vat in vatrateds)
+            foreach (int vat in vatRates)
             {
                 decimal tmp_net_amount = 0;
                 decimal tmp_vat_amount = 0;
-                decimal tmp_vat_amount_totzl = 0;
-                foreach (navTetel tor in szamla.Tetelek)
+                decimal tmp_vat_amount_total = 0;
+                foreach (navTetel tetel in szamla.Tetelek)
                 {
-                    if (tor.Afa == vat)
+                    if (tetel.Afa == vat)
                     {
-                        tmp_net_amount += tor.Egysegar * tor.Mennyiseg;
-                        tmp_vat_amount_totzl += (tor.Egysegar * tor.Mennyiseg) * tor.Afa / 100;
+                        tmp_net_amount += tetel.Egysegar * tetel.Mennyiseg;
+                        tmp_vat_amount_total += (tetel.Egysegar * tetel.Mennyiseg) * tetel.Afa / 100;
                     }
                 }
                 // Rounding the rate total rather than each line can differ from the line sums. Two
                 // lines of net 0.005 round to 0.01 each, 0.02 together, but the rate total 0.01
                 // stays 0.01.
                 tmp_net_amount = Math.Round(tmp_net_amount, 2, MidpointRounding.AwayFromZero);
-                tmp_vat_amount = Math.Round(tmp_vat_amount_totzl, 2, MidpointRounding.AwayFromZero);
+                tmp_vat_amount = Math.Round(tmp_vat_amount_total, 2, MidpointRounding.AwayFromZero);
 
                 // A rate of 0 uses the exemption reason, so NullasAfaIndoklas must be valid
                 // whenever any line has Afa 0. A rate of 27 is written as 0.27.

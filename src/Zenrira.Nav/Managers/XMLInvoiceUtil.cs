@@ -155,7 +155,7 @@ namespace Zenrira.Nav.Managers
         public static XElement createInvoiceLines(navSzamla szamla)
         {
             List<XElement> daraboltHead = new List<XElement>();
-            int sorszlam = 1;
+            int sorszam = 1;
             foreach (var tetel in szamla.Tetelek)
             {
                 XElement lineModificationReference = null;
@@ -164,7 +164,7 @@ namespace Zenrira.Nav.Managers
                 if (szamla.Storno)
                 {
                     lineModificationReference = new XElement("lineModificationReference",
-                            new XElement("lineNumberReference", szamla.Tetelek.Count + sorszlam),
+                            new XElement("lineNumberReference", szamla.Tetelek.Count + sorszam),
                             new XElement("lineOperation", "CREATE"));
                 }
                 // This runs after the storno branch, so if both flags are set the modify numbering
@@ -172,7 +172,7 @@ namespace Zenrira.Nav.Managers
                 if (szamla.Modosito)
                 {
                     lineModificationReference = new XElement("lineModificationReference",
-                            new XElement("lineNumberReference", szamla.EredetiTetelSzam + sorszlam),
+                            new XElement("lineNumberReference", szamla.EredetiTetelSzam + sorszam),
                             new XElement("lineOperation", "CREATE"));
                 }
 
@@ -184,7 +184,7 @@ namespace Zenrira.Nav.Managers
                 decimal lineGrossAmountNormal = Math.Round(tetel.Egysegar * tetel.Mennyiseg * (decimal)(1d + (tetel.Afa / 100d)), 2, MidpointRounding.AwayFromZero);
 
                 var xetb = new XElement("line",
-                    new XElement("lineNumber", sorszlam),
+                    new XElement("lineNumber", sorszam),
                     lineModificationReference,
                     new XElement("lineExpressionIndicator", "true"),                    
                     new XElement("lineDescription", tetel.Cikknev),
@@ -218,7 +218,7 @@ namespace Zenrira.Nav.Managers
                         ));
                 }
                 daraboltHead.Add(xetb);
-                sorszlam++;
+                sorszam++;
             }
 
 

@@ -397,15 +397,15 @@ namespace Zenrira.Nav.Managers
         private static string getUnitOfMeasure(string megyseg)
         {
             string[] enums = { "PIECE", "KILOGRAM", "TON", "KWH", "DAY", "HOUR", "MINUTE", "MONTH", "LITER", "KILOMETER", "CUBIC_METER", "METER", "LINEAR_METER", "CARTON", "PACK", "OWN" };
-            string[] megymertekegysy = { "db", "kg", "t", "KWH", "nap", "óra", "perc", "hónap", "l", "KILOMETER", "CUBIC_METER", "m", "LINEAR_METER", "doboz", "csomag", "OWN" };
+            string[] mertekegysegek = { "db", "kg", "t", "KWH", "nap", "óra", "perc", "hónap", "l", "KILOMETER", "CUBIC_METER", "m", "LINEAR_METER", "doboz", "csomag", "OWN" };
 
-            var restulst = "OWN";
-            int index = Array.IndexOf(megymertekegysy, megyseg.Trim());
+            var result = "OWN";
+            int index = Array.IndexOf(mertekegysegek, megyseg.Trim());
             if (index >= 0)
             {
-                restulst = enums[index];
+                result = enums[index];
             }
-            return restulst;
+            return result;
         }
     }
 }

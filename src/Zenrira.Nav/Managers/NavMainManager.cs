@@ -100,8 +100,7 @@ namespace Zenrira.Nav.Managers
             GeneralErrorResponse genErrResp = ResultProcessor.CheckError(httpResult);
             // The token is kept in the field, where the next SendXmlInvoice reads it.
             exchangeToken = ResultProcessor.getResultExchangetoken(httpResult,xmlexchangekey);
-            ExchangeTokenResult result = new ExchangeTokenResult(exchangeToken, genErrResp);
-            return result ;
+            return new ExchangeTokenResult(exchangeToken, genErrResp);
         }
 
         public SendInvoiceResult SendInvoice(navSzamla szamla)
@@ -230,8 +229,7 @@ namespace Zenrira.Nav.Managers
             string httpResult = HttpUtil.makethehttpcall(req, NAV_APIType.QueryInvoiceData);
 
 
-            string result = ResultProcessor.getTransactionIdFromInvoiceDataResponse(httpResult);
-            return result;
+            return ResultProcessor.getTransactionIdFromInvoiceDataResponse(httpResult);
 
         }
         /// <summary>
@@ -261,8 +259,7 @@ namespace Zenrira.Nav.Managers
             req.Save(Utils.xmlpath + HttpUtil.GetTimeStamp("yyyy_MM_dd_HH_mm_ss_ffff") + "_request.xml");
             string httpResult = HttpUtil.makethehttpcall(req, NAV_APIType.QueryTaxPayer);
 
-            QueryTaxpayerResponse result = ResultProcessor.getResultTaxpayer(httpResult);
-            return result;
+            return ResultProcessor.getResultTaxpayer(httpResult);
 
         }
 

@@ -104,8 +104,7 @@ namespace Zenrira.Nav.Managers
             // CryptographicException.
             var raw = decryptor.TransformFinalBlock(ciphbase64, 0, ciphbase64.Length);
             // Bytes above 127 decode as '?'.
-            var _exchangeToken = Encoding.ASCII.GetString(raw);
-            return _exchangeToken;
+            return Encoding.ASCII.GetString(raw);
         }
         public static string getResultExchangetoken(string xmldoc, string xmlexchangekey)
         {

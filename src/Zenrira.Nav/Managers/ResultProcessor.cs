@@ -86,7 +86,7 @@ namespace Zenrira.Nav.Managers
 
         }
 
-        public static string DecodeExchangeKey(string exchkey, string xmlexchangekey)
+        public static string DecodeExchangeToken(string encodedToken, string xmlexchangekey)
         {
             // The key is the ASCII bytes of xmlexchangekey, so it must be 16, 24 or 32 characters
             // or setting Key throws. ECB mode does not use the IV passed below.
@@ -98,7 +98,7 @@ namespace Zenrira.Nav.Managers
                 Padding = PaddingMode.PKCS7
             };
             // Throws FormatException if the token is not valid base64.
-            var ciphbase64 = Convert.FromBase64String(exchkey);
+            var ciphbase64 = Convert.FromBase64String(encodedToken);
             var decryptor = cipher.CreateDecryptor(cipher.Key, cipher.IV);
             // A wrong key or damaged data usually fails the PKCS7 padding check and throws
             // CryptographicException.
@@ -115,7 +115,7 @@ namespace Zenrira.Nav.Managers
             var etokenNode = doc.Descendants().FirstOrDefault(p => p.Name == "encodedExchangeToken");
             if (etokenNode != null)
             {
-                exchangetoken = DecodeExchangeKey(etokenNode.Value, xmlexchangekey);
+                exchangetoken = DecodeExchangeToken(etokenNode.Value, xmlexchangekey);
 
 
             }

@@ -126,14 +126,14 @@ namespace Zenrira.Nav.Managers
 
             // Gross is net plus VAT, both already rounded, so no further rounding is needed before
             // the HUF conversion.
-            XElement getAdat = new XElement("invoiceSummary",
+            XElement invoiceSummary = new XElement("invoiceSummary",
                  new XElement("summaryNormal", summaries.ToArray()),
                  new XElement("summaryGrossData",
                  new XElement("invoiceGrossAmount", (invoice_net_amount + invoice_vat_amount)),
                  new XElement("invoiceGrossAmountHUF", Math.Round(((invoice_net_amount + invoice_vat_amount) * szamla.Arfolyam), 2, MidpointRounding.AwayFromZero)))
                 );
 
-            return getAdat;
+            return invoiceSummary;
 
         }
 

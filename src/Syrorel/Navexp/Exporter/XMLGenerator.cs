@@ -205,16 +205,16 @@ namespace Syrorel.Navexp.Exporter
         /// </summary>
         private static XmlNode Createkibocsato(XmlDocument doc, ExportViewModel evm)
         {
-            XmlElement vevoNode = doc.CreateElement("szamlakibocsato");
+            XmlElement kibocsatoNode = doc.CreateElement("szamlakibocsato");
 
             XmlElement kiboc_adoszam_node = doc.CreateElement("adoszam");
             kiboc_adoszam_node.InnerText = evm.KibocsatoInfo.adoszam;
-            vevoNode.AppendChild(kiboc_adoszam_node);
+            kibocsatoNode.AppendChild(kiboc_adoszam_node);
 
             XmlElement kiboc_nev_node = doc.CreateElement("nev");
             // KibocsatoInfo.nev must be non-null.
             kiboc_nev_node.InnerText = evm.KibocsatoInfo.nev.Trim();
-            vevoNode.AppendChild(kiboc_nev_node);
+            kibocsatoNode.AppendChild(kiboc_nev_node);
 
             XmlElement cim_Node = doc.CreateElement("cim");
             XmlElement iranyitoszam_node = doc.CreateElement("iranyitoszam");
@@ -257,9 +257,9 @@ namespace Syrorel.Navexp.Exporter
             cim_ajto_node.InnerText = evm.KibocsatoInfo.cim_ajto;
             cim_Node.AppendChild(cim_ajto_node);
             
-            vevoNode.AppendChild(cim_Node);
+            kibocsatoNode.AppendChild(cim_Node);
 
-            return vevoNode;
+            return kibocsatoNode;
         }
 
         /// <summary>

@@ -98,8 +98,8 @@ namespace Syrorel.Navexp.Exporter
             // Children are appended in this fixed order: fejlec, szamlakibocsato, vevo, the line
             // items, nem_kotelezo, then osszesites. Reordering these calls reorders the output.
             szamlaNode.AppendChild(fejlecNode);
-            szamlaNode.AppendChild(Createkibocsato(doc, evm));
-            szamlaNode.AppendChild(createVevo(doc, szamla.Bizfej));
+            szamlaNode.AppendChild(CreateKibocsato(doc, evm));
+            szamlaNode.AppendChild(CreateVevo(doc, szamla.Bizfej));
 
             foreach (var node in CreateTetelek(doc, szamla))
             {
@@ -117,7 +117,7 @@ namespace Syrorel.Navexp.Exporter
         /// name and street type are always written, even when empty. District, house number,
         /// building, staircase, floor and door appear only when non-blank.
         /// </summary>
-        private static XmlNode createVevo(XmlDocument doc, bizonylat_fej bizfej)
+        private static XmlNode CreateVevo(XmlDocument doc, bizonylat_fej bizfej)
         {
             XmlElement vevoNode = doc.CreateElement("vevo");
 
@@ -203,7 +203,7 @@ namespace Syrorel.Navexp.Exporter
         /// unset by the ExportViewModel constructor come out empty. House number and the parts
         /// after it are not trimmed.
         /// </summary>
-        private static XmlNode Createkibocsato(XmlDocument doc, ExportViewModel evm)
+        private static XmlNode CreateKibocsato(XmlDocument doc, ExportViewModel evm)
         {
             XmlElement kibocsatoNode = doc.CreateElement("szamlakibocsato");
 

@@ -331,7 +331,7 @@ namespace Syrorel.Navexp.Exporter
         private static XmlNode CreateOsszesito(XmlDocument doc, Szamla szla)
         {
             //afaröszvegösszeg és afarovat
-            XmlNode afarovotverovegosszeg_node = doc.CreateElement("osszesites");
+            XmlNode osszesites_node = doc.CreateElement("osszesites");
 
             foreach (var afaro in szla.OsszesitoInfo.AfaInfo)
             {
@@ -354,7 +354,7 @@ namespace Syrorel.Navexp.Exporter
                 afarovat_node.AppendChild(adokulcs_node);
                 afarovat_node.AppendChild(adoertek_node);
                 afarovat_node.AppendChild(bruttoar_node);
-                afarovotverovegosszeg_node.AppendChild(afarovat_node);
+                osszesites_node.AppendChild(afarovat_node);
             }
 
             //Véegösszesíés
@@ -372,9 +372,9 @@ namespace Syrorel.Navexp.Exporter
             vegosszeg_node.AppendChild(vegosszeg_nettoarossz_node);
             vegosszeg_node.AppendChild(vegosszeg_afaertekossz_node);
             vegosszeg_node.AppendChild(vegosszeg_bruttoarossz_node);
-            afarovotverovegosszeg_node.AppendChild(vegosszeg_node);
+            osszesites_node.AppendChild(vegosszeg_node);
 
-            return afarovotverovegosszeg_node;
+            return osszesites_node;
         }
 
         /// <summary>

@@ -357,7 +357,7 @@ namespace Syrorel.Navexp.Exporter
                 osszesites_node.AppendChild(afarovat_node);
             }
 
-            //Véegösszesíés
+            //Végösszesítés
             XmlElement vegosszeg_node = doc.CreateElement("vegosszeg");
             
             XmlElement vegosszeg_nettoarossz_node = doc.CreateElement("nettoarossz");

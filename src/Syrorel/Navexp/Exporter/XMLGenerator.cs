@@ -272,50 +272,50 @@ namespace Syrorel.Navexp.Exporter
             List<XmlNode> TetelList = new();
             // This repeats the bizfej_id filter already used when the lines were grouped per
             // header.
-            foreach (var biztetelek in szla.Biztet.Where(x => x.bizfej_id == szla.Bizfej.bizonylat_id))
+            foreach (var biztetel in szla.Biztet.Where(x => x.bizfej_id == szla.Bizfej.bizonylat_id))
             {
                 //Termek_szolgaltatas_tetelek
                 var Termek_szolgaltatas_tetelek_node = doc.CreateElement("termek_szolgaltatas_tetelek");
                 var termeknev_node = doc.CreateElement("termeknev");
                 // cikknev must be non-null; Trim is called without a null check.
-                termeknev_node.InnerText = biztetelek.cikknev.Trim();
+                termeknev_node.InnerText = biztetel.cikknev.Trim();
                 Termek_szolgaltatas_tetelek_node.AppendChild(termeknev_node);
                 // The list holds a reference, so fields appended after this still appear in the
                 // output.
                 TetelList.Add(Termek_szolgaltatas_tetelek_node);
 
                 var menny_node = doc.CreateElement("menny");
-                menny_node.InnerText = biztetelek.mennyiseg.ToXML();
+                menny_node.InnerText = biztetel.mennyiseg.ToXML();
                 Termek_szolgaltatas_tetelek_node.AppendChild(menny_node);
                 TetelList.Add(Termek_szolgaltatas_tetelek_node);
 
                 var mertekegys_node = doc.CreateElement("mertekegys");
-                mertekegys_node.InnerText = biztetelek.megyseg?.Trim();
+                mertekegys_node.InnerText = biztetel.megyseg?.Trim();
                 Termek_szolgaltatas_tetelek_node.AppendChild(mertekegys_node);
                 TetelList.Add(Termek_szolgaltatas_tetelek_node);
 
                 var nettoar_node = doc.CreateElement("nettoar");
-                nettoar_node.InnerText =  biztetelek.nettoertek.ToXML();
+                nettoar_node.InnerText =  biztetel.nettoertek.ToXML();
                 Termek_szolgaltatas_tetelek_node.AppendChild(nettoar_node);
                 TetelList.Add(Termek_szolgaltatas_tetelek_node);
 
                 var nettoegysar_node = doc.CreateElement("nettoegysar");
-                nettoegysar_node.InnerText = biztetelek.egysegar.ToXML();
+                nettoegysar_node.InnerText = biztetel.egysegar.ToXML();
                 Termek_szolgaltatas_tetelek_node.AppendChild(nettoegysar_node);
                 TetelList.Add(Termek_szolgaltatas_tetelek_node);
 
                 var adokulcs_node = doc.CreateElement("adokulcs");
-                adokulcs_node.InnerText = biztetelek.afakulcs.ToXML();
+                adokulcs_node.InnerText = biztetel.afakulcs.ToXML();
                 Termek_szolgaltatas_tetelek_node.AppendChild(adokulcs_node);
                 TetelList.Add(Termek_szolgaltatas_tetelek_node);
 
                 var adoertek_node = doc.CreateElement("adoertek");
-                adoertek_node.InnerText = biztetelek.afaertek.ToXML();
+                adoertek_node.InnerText = biztetel.afaertek.ToXML();
                 Termek_szolgaltatas_tetelek_node.AppendChild(adoertek_node);
                 TetelList.Add(Termek_szolgaltatas_tetelek_node);
 
                 var bruttoar_node = doc.CreateElement("bruttoar");
-                bruttoar_node.InnerText = biztetelek.bruttoertek.ToXML();
+                bruttoar_node.InnerText = biztetel.bruttoertek.ToXML();
                 Termek_szolgaltatas_tetelek_node.AppendChild(bruttoar_node);
                 TetelList.Add(Termek_szolgaltatas_tetelek_node);
             }

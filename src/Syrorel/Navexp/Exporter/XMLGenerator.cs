@@ -28,8 +28,8 @@ namespace Syrorel.Navexp.Exporter
             // The declaration must come before the single root element. XmlDocument accepts only
             // one document element.
             XmlDocument doc = new XmlDocument();
-            XmlNode docNode = doc.CreateXmlDeclaration("1.0", "UTF-8", null);
-            doc.AppendChild(docNode);
+            XmlNode declarationNode = doc.CreateXmlDeclaration("1.0", "UTF-8", null);
+            doc.AppendChild(declarationNode);
             XmlNode szamlasNode = doc.CreateElement("szamlak");
             doc.AppendChild(szamlasNode);
             

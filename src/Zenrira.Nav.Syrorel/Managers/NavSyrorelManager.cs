@@ -251,8 +251,8 @@ namespace Zenrira.Nav.Syrorel.Managers
                     tetel.Egysegar = Math.Round(item.egysegar, 2, MidpointRounding.AwayFromZero);
                 }
 
-                // The cast drops any fraction, so 27.00 gives 27.
-                tetel.Afa = (int)item.afakulcs;
+                // afakulcs is a whole percent already, so 27 gives 27.
+                tetel.Afa = item.afakulcs;
                 szamla.Tetelek.Add(tetel);
             }
 

@@ -4,7 +4,7 @@ using System.IO;
 
 namespace Zenrira.Nav.Core
 {
-    public class FoxproCompatiblity
+    public class FoxproCompatibility
     {
 
 

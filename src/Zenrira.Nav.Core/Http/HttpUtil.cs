@@ -162,12 +162,12 @@ namespace Zenrira.Nav.Core.Http
 
 
             using StreamReader reader = new StreamReader(dataStream, Encoding.UTF8);
-            string firstPartOfResponse = reader.ReadToEnd();
+            string responseBody = reader.ReadToEnd();
 
-            Debug.Write(firstPartOfResponse);
+            Debug.Write(responseBody);
             //ez csak hogy ne legyen scrollozós  végtelen
-            Utils.Logger(firstPartOfResponse, Utils.xmlpath + GetTimeStamp("yyyy_MM_dd_HH_mm_ss_ffff") + "_response.xml", false);
-            return firstPartOfResponse;
+            Utils.Logger(responseBody, Utils.xmlpath + GetTimeStamp("yyyy_MM_dd_HH_mm_ss_ffff") + "_response.xml", false);
+            return responseBody;
         }
 
     }

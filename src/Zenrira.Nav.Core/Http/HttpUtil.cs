@@ -157,7 +157,6 @@ namespace Zenrira.Nav.Core.Http
             }
             Utils.Logger(GetTimeStamp("yyyy.MM.dd HH:mm:ss:ffff") + " Response length: " + wr.ContentLength, Utils.loggerpath, true);
 
-            long ResponseContentLength = wr.ContentLength;
             using Stream dataStream = wr.GetResponseStream();
 
 

@@ -14,9 +14,9 @@ namespace Zenrira.Nav.Core
         /// </summary>
         static string GetAppNameForRegistryOperation()
         {
-            var x = Environment.GetCommandLineArgs();
+            var args = Environment.GetCommandLineArgs();
             string appName = "Szamlamester";
-          var  param = x.FirstOrDefault(p => p.StartsWith("/appname:"));
+          var  param = args.FirstOrDefault(p => p.StartsWith("/appname:"));
             if(!string.IsNullOrEmpty(param))
             {
                 appName = param.Substring("/appname:".Length); 

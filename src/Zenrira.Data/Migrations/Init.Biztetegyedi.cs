@@ -6,7 +6,7 @@ namespace Zenrira.Data.Migrations;
 
 public partial class Init : Migration
 {
-    private static void MigrationJatekszabaly(CreateTableBuilder<BiztetegyediOszlopok> table)
+    private static void BiztetegyediKulcsok(CreateTableBuilder<BiztetegyediOszlopok> table)
     {
         // A serial number may repeat across documents or articles, never twice for one article on
         // one document.

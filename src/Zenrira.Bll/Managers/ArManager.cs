@@ -14,7 +14,7 @@ namespace Zenrira.Bll.Managers
         /// Maps a price code to one of the item's price fields. A blank code, "K" or any unknown
         /// code gives the retail price. A missing price reads as 0.
         /// </summary>
-        public decimal GetAktualisAr(int ceg_ig, string arkod, CikkDto cikk)
+        public decimal GetAktualisAr(int ceg_id, string arkod, CikkDto cikk)
         {
             if (String.IsNullOrWhiteSpace(arkod) || arkod == "K")
             {

@@ -155,8 +155,7 @@ namespace Zenrira.Bll.Managers
             }
 
             // Errors holds the provider's message even on success.
-            CreateResult res = new CreateResult { Success = r.Success, Id = bizonylat.bizfej.bizfej_id, Errors = new List<string> { r.Message } };
-            return res;
+            return new CreateResult { Success = r.Success, Id = bizonylat.bizfej.bizfej_id, Errors = new List<string> { r.Message } };
         }
 
         /// <summary>

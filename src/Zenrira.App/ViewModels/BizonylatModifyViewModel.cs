@@ -81,7 +81,7 @@ namespace Zenrira.App.ViewModels
             arnevek = _arManager.GetArnevek(1);
             biztetItems = new ObservableCollection<biztet>();
             SaveCommand = new RelayCommand(saveBizonylat);
-            AddCikkCommand = new RelayCommand(showCikkistForAdding);
+            AddCikkCommand = new RelayCommand(showCikklistForAdding);
             SelectPartnerCommand = new RelayCommand(partnerSelect);
             SelectForrasbizonylatCommand = new RelayCommand(forrasBizonylatSelect);
             BarcodeCommand = new RelayCommand(SearchBarcode);
@@ -149,7 +149,7 @@ namespace Zenrira.App.ViewModels
             this.OnPropertyChanged(() => autobizszam);
             this.OnPropertyChanged(() => Arnev);
         }
-        private void showCikkistForAdding(object o)
+        private void showCikklistForAdding(object o)
         {
             CikkListWindow cikklist = _serviceProvider.GetService<CikkListWindow>();
             cikklist.SelectionMode = true;

@@ -50,14 +50,14 @@ namespace Zenrira.App.ViewModels
             {
                 SetPropertyChanges();
             });
-            RecalcFromBruttoCommand = new RelayCommand(RecalFromBrutto);
+            RecalcFromBruttoCommand = new RelayCommand(RecalcFromBrutto);
         }
 
         /// <summary>
         /// obj names a net price property on Item; its gross counterpart on this view model is that
         /// name plus "_brutto".
         /// </summary>
-        private void RecalFromBrutto(object obj)
+        private void RecalcFromBrutto(object obj)
         {
             var sourceField = (string)obj + "_brutto";
             var sourcePi = this.GetType().GetProperty(sourceField);

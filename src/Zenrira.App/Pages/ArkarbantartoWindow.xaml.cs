@@ -28,11 +28,11 @@ namespace Zenrira.App.Pages
         }
 
         /// <summary>
-        /// Both the item id and the document id are passed on unchanged to the view model.
+        /// Both the company id and the item id are passed on unchanged to the view model.
         /// </summary>
-        public void SetCikkId(int cikk_id, int bizfej_id)
+        public void SetCikkId(int cegid, int cikk_id)
         {
-            _viewModel.SetCikkId(cikk_id,bizfej_id);
+            _viewModel.SetCikkId(cegid,cikk_id);
         }
     }
 }

@@ -14,9 +14,9 @@ namespace Zenrira.App.Pages
         /// <summary>
         /// Subscribes before InitializeComponent, so a selection can never be missed.
         /// </summary>
-        public BizonylatSelectWindow(BizonylatSelectViewModel szallitoSelectViewModel )
+        public BizonylatSelectWindow(BizonylatSelectViewModel bizonylatSelectViewModel )
         {
-            _viewModel = szallitoSelectViewModel;
+            _viewModel = bizonylatSelectViewModel;
             DataContext = _viewModel;
             _viewModel.SelectionDone += _viewModel_SelectionDone;
             InitializeComponent();

@@ -123,7 +123,7 @@ namespace Zenrira.App.ViewModels
             // then works on them, and the grid is refilled from its result so computed values
             // appear.
             Bizonylat.biztet = _mapper.Map<IEnumerable<t_biztet>>(biztetItems).ToList();
-            var erdmsg = _bizonylatManager.Verify(Bizonylat,true);
+            _bizonylatManager.Verify(Bizonylat,true);
             // Clearing keeps the same collection instance bound to the grid, so only its items
             // change.
             biztetItems.Clear();

@@ -101,12 +101,12 @@ namespace Zenrira.App
         {
             // Setting both the current thread and the defaults makes threads created later also
             // format numbers and dates the Hungarian way.
-            var originalCulture = new CultureInfo("hu-HU");
-            Thread.CurrentThread.CurrentCulture = originalCulture;
-            Thread.CurrentThread.CurrentUICulture = originalCulture;
-            CultureInfo.DefaultThreadCurrentCulture = originalCulture;
-            CultureInfo.DefaultThreadCurrentUICulture = originalCulture;
-            CultureInfo.CurrentCulture = originalCulture;
+            var hungarianCulture = new CultureInfo("hu-HU");
+            Thread.CurrentThread.CurrentCulture = hungarianCulture;
+            Thread.CurrentThread.CurrentUICulture = hungarianCulture;
+            CultureInfo.DefaultThreadCurrentCulture = hungarianCulture;
+            CultureInfo.DefaultThreadCurrentUICulture = hungarianCulture;
+            CultureInfo.CurrentCulture = hungarianCulture;
             // WPF bindings format by FrameworkElement.Language, not CurrentCulture. This override
             // must run before any element is created, and a second call for the same type throws.
             FrameworkElement.LanguageProperty.OverrideMetadata(

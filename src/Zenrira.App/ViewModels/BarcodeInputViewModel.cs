@@ -26,7 +26,7 @@ namespace Zenrira.App.ViewModels
         /// </summary>
         private void selected(object o)
         {
-            var searchRes = _cikkDataprovider.SearchBarcode(1, Barcode);
+            var searchRes = _cikkDataprovider.SearchBarcode(App.ActualCegId, Barcode);
             if (OnBarcodeSelected != null)
             {
                 // SelectionMode is not set here, so subscribers see its default value.

@@ -36,14 +36,14 @@ namespace Zenrira.App.ViewModels
                     // Only an amount equal to the payable total marks the invoice settled today;
                     // any other amount is recorded with no settlement date.
                     DateTime? kiegyenlitve = SelectedItem.fizetendo == win.ertek ? DateTime.Today : null;
-                    _bizonylatDataprovider.Kiegyenlit(1, SelectedItem.bizfej_id, win.ertek, kiegyenlitve);
+                    _bizonylatDataprovider.Kiegyenlit(App.ActualCegId, SelectedItem.bizfej_id, win.ertek, kiegyenlitve);
                     ReloadData();
                 }
             }
         }
 
         private void ReloadData() {
-            BizonylatList = _bizonylatDataprovider.ListUtalasos(1, searchParam);
+            BizonylatList = _bizonylatDataprovider.ListUtalasos(App.ActualCegId, searchParam);
             // Outstanding total over the listed invoices. The cast to long drops any fractional
             // part toward zero.
             TotalErtek = (long)BizonylatList.Sum(b => b.bruttoertek - b.kiegyenlitve);

@@ -75,10 +75,10 @@ namespace Zenrira.App.ViewModels
             _arManager = arManager;
             // Only active payment modes are offered. Partner defaults and the cash-change check
             // are matched against this list.
-            fizetesimodok = fizmodDataprovider.GetAll(1).Where(p => p.aktiv).ToList();
+            fizetesimodok = fizmodDataprovider.GetAll(App.ActualCegId).Where(p => p.aktiv).ToList();
             _partnerDataprovider = partnerDataprovider;
 
-            arnevek = _arManager.GetArnevek(1);
+            arnevek = _arManager.GetArnevek(App.ActualCegId);
             biztetItems = new ObservableCollection<biztet>();
             SaveCommand = new RelayCommand(saveBizonylat);
             AddCikkCommand = new RelayCommand(showCikklistForAdding);
@@ -101,17 +101,17 @@ namespace Zenrira.App.ViewModels
             Bizonylat.bizfej.kelt = DateTime.Today;
             Bizonylat.bizfej.teljdatum = DateTime.Today;
             Bizonylat.bizfej.fizhat = DateTime.Today;
-            Biztipus = _biztipusDataprovider.Get(1,biztip);
+            Biztipus = _biztipusDataprovider.Get(App.ActualCegId,biztip);
             biztetItems = new ObservableCollection<biztet>();
             SendPropertyNotify();
         }
         public void LoadBizonylat(int bizfejid) 
         {
-            Bizonylat = _bizonylatManager.Get(1, bizfejid);
-            Biztipus = _biztipusDataprovider.Get(1, Bizonylat.bizfej.biztipus);
+            Bizonylat = _bizonylatManager.Get(App.ActualCegId, bizfejid);
+            Biztipus = _biztipusDataprovider.Get(App.ActualCegId, Bizonylat.bizfej.biztipus);
             biztetItems = new ObservableCollection<biztet>();
             Bizonylat.biztet.ForEach(t => biztetItems.Add(_mapper.Map<biztet>(t)));
-            _selectedPartner = _partnerDataprovider.GetPartnerById(1, Bizonylat.bizfej.partner_id);
+            _selectedPartner = _partnerDataprovider.GetPartnerById(App.ActualCegId, Bizonylat.bizfej.partner_id);
             var arnev = arnevek.FirstOrDefault(k => k.kod == _selectedPartner?.ar_kod);
             // "Kisker" is shown when there is no partner or its ar_kod matches no price name.
             Arnev = arnev == null  ? "Kisker" : arnev.nev;
@@ -133,7 +133,7 @@ namespace Zenrira.App.ViewModels
         }
         public void SetForrasBizonylat(int id)
         {
-           var forrasfej = _bizonylatManager.Get(1, id);
+           var forrasfej = _bizonylatManager.Get(App.ActualCegId, id);
              // The partner is taken from the source document before its lines are pulled in.
              SetPartnerData(forrasfej.bizfej.partner_id);
             SetForrasBizonylatok(new List<int> { id});
@@ -159,14 +159,14 @@ namespace Zenrira.App.ViewModels
         private void addCikkToBizonylat(int cikkid)
         {
 
-            var cikk = _cikkDataprovider.GetByPk(1, cikkid);
+            var cikk = _cikkDataprovider.GetByPk(App.ActualCegId, cikkid);
             // Nothing is added when no item is found for the id, including when the list dialog
             // was closed without a choice.
             if (cikk != null)
             {
                 // Documents with keszlethatas 1 start the line at price 0. Other documents use the
                 // current price for the partner's price code, or "K" when no partner is chosen.
-                var eladar = Biztipus.keszlethatas == 1 ? 0 : _arManager.GetAktualisAr(1, _selectedPartner == null ? "K" : _selectedPartner.ar_kod, cikk);
+                var eladar = Biztipus.keszlethatas == 1 ? 0 : _arManager.GetAktualisAr(App.ActualCegId, _selectedPartner == null ? "K" : _selectedPartner.ar_kod, cikk);
                 var tetel = new BizonylatTetelModifyViewModel
                 {
                     megnevezes = cikk.cikk_nev,
@@ -221,7 +221,7 @@ namespace Zenrira.App.ViewModels
         /// </summary>
         private t_partner SetPartnerData(int partnerid)
         {
-            _selectedPartner = _partnerDataprovider.GetPartnerById(1, partnerid);
+            _selectedPartner = _partnerDataprovider.GetPartnerById(App.ActualCegId, partnerid);
             if (_selectedPartner != null)
             {
                 var arnev = arnevek.FirstOrDefault(k => k.kod == _selectedPartner.ar_kod);
@@ -257,7 +257,7 @@ namespace Zenrira.App.ViewModels
             // Source delivery notes are listed per partner, so a partner must be chosen first.
             if (Bizonylat.bizfej.partner_id > 0)
             {
-                var forrasBizonylatok = _windowService.SelectSzallitolevel(1, Bizonylat.bizfej.partner_id);
+                var forrasBizonylatok = _windowService.SelectSzallitolevel(App.ActualCegId, Bizonylat.bizfej.partner_id);
                 if (forrasBizonylatok.Count > 0)
                 {
                     SetForrasBizonylatok(forrasBizonylatok);
@@ -271,7 +271,7 @@ namespace Zenrira.App.ViewModels
         private void SetForrasBizonylatok(List<int> forrasBizonylatok)
         {
             Bizonylat.forrasbizonylatok = forrasBizonylatok;
-            _bizonylatManager.AddKapcsolodoBizonylat(1, Bizonylat, forrasBizonylatok);
+            _bizonylatManager.AddKapcsolodoBizonylat(App.ActualCegId, Bizonylat, forrasBizonylatok);
             biztetItems = new ObservableCollection<biztet>();
             // The grid is rebuilt from the DTO before recalc. recalc maps the grid back into
             // Bizonylat.biztet, so without this step the lines just added from the source
@@ -293,7 +293,7 @@ namespace Zenrira.App.ViewModels
             CreateResult saveresult;
             try
             {
-                saveresult = _bizonylatManager.Save(1, Bizonylat);
+                saveresult = _bizonylatManager.Save(App.ActualCegId, Bizonylat);
             }
             catch (Exception ex)
             {
@@ -315,7 +315,7 @@ namespace Zenrira.App.ViewModels
                     eredm = MessageBox.Show("Futassuk az árkarbantartót?", "Kérdés", MessageBoxButton.YesNo, MessageBoxImage.Question);
                     if (eredm == MessageBoxResult.Yes)
                     {
-                        _windowService.ShowArkarbantartoList(1, Bizonylat.bizfej.bizfej_id);
+                        _windowService.ShowArkarbantartoList(App.ActualCegId, Bizonylat.bizfej.bizfej_id);
                     }
                 }
                 showKeszpenzVissza();
@@ -422,7 +422,7 @@ namespace Zenrira.App.ViewModels
             var sourceid = _windowService.SelectBizonylat();
             if (sourceid > 0)
             {
-                _bizonylatManager.BizonylatCopy(1, Bizonylat, sourceid);
+                _bizonylatManager.BizonylatCopy(App.ActualCegId, Bizonylat, sourceid);
                 biztetItems = new ObservableCollection<biztet>();
                 // The grid is rebuilt from the copied lines before recalc, which writes the grid
                 // back into the DTO; in the other order the copied lines would be lost.

@@ -35,7 +35,7 @@ namespace Zenrira.App.ViewModels
         public ICommand DoneCommand { get; set; }
         private void loadData()
         {
-            BizonylatList = _bizonylatDataprovider.List(1, new BizonylatSearchParam { searchtext = SearchText });
+            BizonylatList = _bizonylatDataprovider.List(App.ActualCegId, new BizonylatSearchParam { searchtext = SearchText });
             this.OnPropertyChanged(() => BizonylatList);
         }
         protected virtual void OnDone()

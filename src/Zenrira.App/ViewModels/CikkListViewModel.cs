@@ -87,7 +87,7 @@ public class CikkListViewModel : ListViewModelBase
         {
             if (SelectedItem != null)
             {
-                _windowService.ShowArkarbantarto(1, SelectedItem.cikk_id);
+                _windowService.ShowArkarbantarto(App.ActualCegId, SelectedItem.cikk_id);
                 _loaddata();
             }
         });
@@ -99,7 +99,7 @@ public class CikkListViewModel : ListViewModelBase
         // Diff keeps the query time in milliseconds and Count the number of rows, both refreshed
         // on every reload.
         var sw = Stopwatch.GetTimestamp();
-        items = _cikkDataprovider.GetList(1, new CikkSearchParam { searchtext = SearchText, showinactive = ShowInactive });
+        items = _cikkDataprovider.GetList(App.ActualCegId, new CikkSearchParam { searchtext = SearchText, showinactive = ShowInactive });
         Diff = Stopwatch.GetElapsedTime(sw).TotalMilliseconds;
         Count = items.Count;
         OnPropertyChanged(() => items);

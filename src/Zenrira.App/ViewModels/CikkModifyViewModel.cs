@@ -17,7 +17,7 @@ public class CikkModifyViewModel : ModifyViewModelBase
     {
         _cikkDataprovider = CikkDataprovider;
         // Id 0 means a new item; any other id loads the existing one.
-        item = (itemId == 0) ? new CikkDto() : CikkDataprovider.GetByPk(1, itemId);
+        item = (itemId == 0) ? new CikkDto() : CikkDataprovider.GetByPk(App.ActualCegId, itemId);
         DeleteCommand = new RelayCommand(o =>
         {
             // The item is deleted only after a Yes answer, and then the window closes.
@@ -34,7 +34,7 @@ public class CikkModifyViewModel : ModifyViewModelBase
     {
 
         // The list screen that opened this dialog reloads once it closes.
-        _cikkDataprovider.Save(1, item);
+        _cikkDataprovider.Save(App.ActualCegId, item);
         _containerWindow.Close();
     }
 }

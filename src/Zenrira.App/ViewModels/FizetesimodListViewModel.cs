@@ -42,7 +42,7 @@ public class FizetesimodListViewModel : ListViewModelBase
 
     protected override void LoadData()
     {
-        Items = _fizmodDataprovider.GetAll(1);
+        Items = _fizmodDataprovider.GetAll(App.ActualCegId);
         OnPropertyChanged(() => Items);
 
     }

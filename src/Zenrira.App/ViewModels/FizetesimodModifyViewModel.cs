@@ -20,7 +20,7 @@ public class FizetesimodModifyViewModel : ModifyViewModelBase
         _fizmodDataprovider = fizmodDataprovider;
         // Only types with a non-negative Id are offered in the picker.
         FizetesimodTipusok = _fizmodDataprovider.FizetesTipusok.Where(o => o.Id >= 0).ToList();
-        Item = id == 0 ? new t_fizetesimod() : _fizmodDataprovider.GetById(1, id);
+        Item = id == 0 ? new t_fizetesimod() : _fizmodDataprovider.GetById(App.ActualCegId, id);
         // The picker binds to an int, so the enum is copied out here and cast back when saving.
         SelectedFiztipus = (int)Item.tipus;
     }
@@ -30,7 +30,7 @@ public class FizetesimodModifyViewModel : ModifyViewModelBase
         // The picked type is written back before saving, otherwise a changed selection would be
         // lost.
         Item.tipus = (FizetesimodTipus)SelectedFiztipus;
-        _fizmodDataprovider.Save(1, Item);
+        _fizmodDataprovider.Save(App.ActualCegId, Item);
         _containerWindow.Close();
     }
 }

@@ -67,7 +67,7 @@ public class PartnerListViewModel : ListViewModelBase
     private void _loaddata()
     {
         var sw = Stopwatch.GetTimestamp();
-        items = _partnerDataprovider.GetPartnerList(1, SearchText);
+        items = _partnerDataprovider.GetPartnerList(App.ActualCegId, SearchText);
         Diff = Stopwatch.GetElapsedTime(sw).TotalMilliseconds;
         Count = items.Count;
         OnPropertyChanged(() => items);

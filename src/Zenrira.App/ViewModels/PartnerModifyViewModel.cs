@@ -19,22 +19,22 @@ public class PartnerModifyViewModel : ModifyViewModelBase
     public PartnerModifyViewModel(Window containerWindow, IPartnerDataprovider partnerDataprovider, IFizmodDataprovider fizmodDataprovider, IArManager arManager, int itemId) : base(containerWindow)
     {
         // Id 0 means a new partner; any other id loads the existing one.
-        item = (itemId == 0) ? new t_partner() : partnerDataprovider.GetPartnerById(1, itemId);
+        item = (itemId == 0) ? new t_partner() : partnerDataprovider.GetPartnerById(App.ActualCegId, itemId);
         _partnerDataprovider = partnerDataprovider;
         _arManager = arManager;
-        fizetesimodok = fizmodDataprovider.GetAll(1).ToList();
+        fizetesimodok = fizmodDataprovider.GetAll(App.ActualCegId).ToList();
         // Partner types are built in code rather than loaded. tipus_id 0, 1 and 2 pair with the
         // names shown.
         partnertipusok.Add(new VatStatusType() { tipus_id = 0, tipus_nev = "Belföldi Cég" });
         partnertipusok.Add(new VatStatusType() { tipus_id = 1, tipus_nev = "Egyéb (Külföldi)" });
         partnertipusok.Add(new VatStatusType() { tipus_id = 2, tipus_nev = "Magánszemély" });
-        Arnevek = _arManager.GetArnevek(1);
+        Arnevek = _arManager.GetArnevek(App.ActualCegId);
     }
 
     protected override void SaveCommandExecute(object o)
     {
         // UpdatePartner is called for both new and existing partners.
-        _partnerDataprovider.UpdatePartner(1, item);
+        _partnerDataprovider.UpdatePartner(App.ActualCegId, item);
         _containerWindow.Close();
     }
 }

@@ -47,7 +47,7 @@ public class RegebbiBizonylatokViewModel : ListViewModelBase
         _fizmodDataprovider = fizmodDataprovider;
         _windowService = windowService;
         _bizonylatManager = bizonylatManager;
-        BizonylatTipusok = biztipusDataprovider.List(1);
+        BizonylatTipusok = biztipusDataprovider.List(App.ActualCegId);
         // The "(Mind)" option is appended after the loaded document types.
         BizonylatTipusok.Add("", "(Mind)");
         // The list is loaded before the commands are created; ReloadData does not use them.
@@ -62,7 +62,7 @@ public class RegebbiBizonylatokViewModel : ListViewModelBase
                 {
                     // The cancellation is dated today, not with the document's own date. On
                     // failure the message is shown, and the list reloads either way.
-                    var res = _bizonylatManager.BizonylatStorno(1, new BizonylatStornoParam { bizonylatid = SelectedItem.bizfej_id, datum = DateTime.Today });
+                    var res = _bizonylatManager.BizonylatStorno(App.ActualCegId, new BizonylatStornoParam { bizonylatid = SelectedItem.bizfej_id, datum = DateTime.Today });
                     if (!res.Success)
                     {
                         MessageBox.Show(res.Message, "Nem sikerült a bizonylat sztornója", MessageBoxButton.OK, MessageBoxImage.Error);
@@ -87,7 +87,7 @@ public class RegebbiBizonylatokViewModel : ListViewModelBase
     private void ReloadData()
     {
         // The -1 value of SelectedFiztipus is passed as no payment type filter.
-        BizonylatList = _bizonylatDataprovider.List(1, new BizonylatSearchParam
+        BizonylatList = _bizonylatDataprovider.List(App.ActualCegId, new BizonylatSearchParam
         {
             datum1 = datum1,
             datum2 = datum2,

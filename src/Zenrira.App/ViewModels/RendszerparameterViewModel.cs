@@ -19,10 +19,10 @@ public class RendszerparameterViewModel : ViewModelBase
     public RendszerparameterViewModel(ISystemprefManager systemprefManager)
     {
         _systemprefManager = systemprefManager;
-        Systempref = _systemprefManager.Get(1);
+        Systempref = _systemprefManager.Get(App.ActualCegId);
         SaveCommand = new RelayCommand(o =>
         {
-            _systemprefManager.Save(1, Systempref);
+            _systemprefManager.Save(App.ActualCegId, Systempref);
             OnWindowCanBeClosed();
         });
     }

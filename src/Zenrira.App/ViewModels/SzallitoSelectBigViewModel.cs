@@ -58,7 +58,7 @@ public class SzallitoSelectBigViewModel : ViewModelBase
 
     private void refreshData()
     {
-        BizonylatList = _bizonylatDataprovider.ListKapcsolhatoSzallito(1, PartnerId, SearchText);
+        BizonylatList = _bizonylatDataprovider.ListKapcsolhatoSzallito(App.ActualCegId, PartnerId, SearchText);
         OnPropertyChanged(() => BizonylatList);
     }
 

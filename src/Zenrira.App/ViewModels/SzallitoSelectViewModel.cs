@@ -34,7 +34,7 @@ namespace Zenrira.App.ViewModels
             {
                 _partnerId = value;
 
-                BizonylatList = _bizonylatDataprovider.ListKapcsolhatoSzallito(1, PartnerId);
+                BizonylatList = _bizonylatDataprovider.ListKapcsolhatoSzallito(App.ActualCegId, PartnerId);
                 // Osszesen is the gross total of all listed notes, selected or not. For example,
                 // notes of 1000 and 2500 give 3500.
                 Osszesen = BizonylatList.Sum(o => o.bruttoertek);

@@ -123,15 +123,15 @@ namespace Zenrira.Nav.Managers
         private SendInvoiceResult SendXmlInvoice(navSzamla szamla)
         {
             Random r = new Random();
-            string invcrc32 = "";
+            string invoiceHash = "";
             reqID = r.Next(1000000, 100000000).ToString();
             DateTime now = DateTime.UtcNow;
             // The CRC produced here enters the request signature, so the invoice XML must be built
             // before createuser.
-            XElement xelem = XMLInvoiceUtil.createInvoiceXML(szamla, out invcrc32);
+            XElement xelem = XMLInvoiceUtil.createInvoiceXML(szamla, out invoiceHash);
             XDocument req = new XDocument(
                  new XElement(nsApi + "ManageInvoiceRequest",
-                     XMLUtil.createheader(now,reqID), createuser(now, invcrc32), XMLUtil.createsoftware(),
+                     XMLUtil.createheader(now,reqID), createuser(now, invoiceHash), XMLUtil.createsoftware(),
                new XElement("exchangeToken", exchangeToken),
 
                 xelem
@@ -268,7 +268,7 @@ namespace Zenrira.Nav.Managers
         /// Builds the common-namespace user block; the SHA-512 hex password hash is uppercased and
         /// the cryptoType attributes carry no namespace.
         /// </summary>
-        private XElement createuser(DateTime most, string invcrc32)
+        private XElement createuser(DateTime most, string invoiceHash)
         {
 
             string pw;
@@ -284,7 +284,7 @@ namespace Zenrira.Nav.Managers
             hashAttrib.Add(new XAttribute("cryptoType", "SHA-512"));
 
 
-            XElement reqSignatureAttrib = new XElement(nsCommon + "requestSignature", calcrequestsignature(most, invcrc32));
+            XElement reqSignatureAttrib = new XElement(nsCommon + "requestSignature", calcrequestsignature(most, invoiceHash));
             reqSignatureAttrib.Add(new XAttribute("cryptoType", "SHA3-512"));
 
             return
@@ -299,11 +299,11 @@ namespace Zenrira.Nav.Managers
         /// Input is the request id, 14 digits of UTC time, the signing key and the invoice CRC.
         /// The CRC is empty for every request except invoice submission.
         /// </summary>
-        private string calcrequestsignature(DateTime most, string invcrc32)
+        private string calcrequestsignature(DateTime most, string invoiceHash)
         {
             
             string d = most.ToString("yyyyMMddHHmmss");
-            string outp = reqID + d + xmlkey + invcrc32;
+            string outp = reqID + d + xmlkey + invoiceHash;
 
             return SHA3Util.calcsha3_512(outp);
 

@@ -286,12 +286,12 @@ namespace Zenrira.Nav.Managers
         }
 
         /// <summary>
-        /// invoiceOperations xml-t adja vissza, a tipus + base64 SHA3-512 hash-ét a crc32-be
+        /// invoiceOperations xml-t adja vissza, a tipus + base64 SHA3-512 hash-ét az invoiceHash-be
         /// </summary>
         /// <param name="szamla"></param>
-        /// <param name="crc32"></param>
+        /// <param name="invoiceHash"></param>
         /// <returns></returns>
-        public static XElement createInvoiceXML(navSzamla szamla, out string crc32)
+        public static XElement createInvoiceXML(navSzamla szamla, out string invoiceHash)
         {
             var xdoc = createInvoiceElement(szamla);
 
@@ -326,7 +326,7 @@ namespace Zenrira.Nav.Managers
 
             // The hash input is the operation name directly followed by the base64 text, with no
             // separator.
-            crc32 = SHA3Util.calcsha3_512(tipus+xmlBase64);
+            invoiceHash = SHA3Util.calcsha3_512(tipus+xmlBase64);
 
             var invoiceOperations = new XElement("invoiceOperations",
                 new XElement("compressedContent", "false"),
